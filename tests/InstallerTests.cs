@@ -25,14 +25,18 @@ namespace Tests
         {
             if (!productKeyWasThere)
                 Registry.LocalMachine.DeleteSubKeyTree(@"Software\X Audio Converter", false);
-            if (!listWasThere && File.Exists(ListFile))
-            {
-                File.Delete(ListFile);
-                if (Directory.GetFileSystemEntries(Path.GetDirectoryName(ListFile)).Length == 0)
-                    Directory.Delete(Path.GetDirectoryName(ListFile));
-            }
+            if (!listWasThere)
+                RemoveList();
             foreach (var type in MenuKeys)
                 Registry.ClassesRoot.DeleteSubKeyTree(type + @"\shell\X Audio Converter", false);
+        }
+
+        public static void RemoveList()
+        {
+            if (File.Exists(ListFile))
+                File.Delete(ListFile);
+            if (Directory.Exists(Path.GetDirectoryName(ListFile)) && Directory.GetFileSystemEntries(Path.GetDirectoryName(ListFile)).Length == 0)
+                Directory.Delete(Path.GetDirectoryName(ListFile));
         }
 
         public static string Menu(string type, string sub = "")
