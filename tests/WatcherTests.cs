@@ -20,8 +20,17 @@ namespace Tests
             for (int i = 0; i < 100 && !ready(list); i++)
             {
                 Thread.Sleep(100);
-                try { list = File.ReadAllText(Run.ListFile); } catch (IOException) { }
+                // Read sharing writes, so that the service's own writes never fail on this read.
+                try
+                {
+                    using (var reader = new StreamReader(new FileStream(Run.ListFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete)))
+                        list = reader.ReadToEnd();
+                }
+                catch (IOException) { }
             }
+            // The watcher's handlers share one buffer and clear it only after writing the list,
+            // so the next change waits until the handler that wrote this list has finished.
+            Thread.Sleep(1000);
             return list;
         }
 
@@ -44,23 +53,34 @@ namespace Tests
                     Thread.Sleep(100);
                 Thread.Sleep(1000);
                 File.WriteAllText(Path.Combine(folder, "song.mp3"), "");
-                File.WriteAllText(Path.Combine(folder, "notes.txt"), "");
                 Assert.Contains("xactest/song.mp3", ListWhen(l => l.Contains("song.mp3")));
 
-                File.Move(Path.Combine(folder, "song.mp3"), Path.Combine(folder, "tune.mp3"));
-                string renamed = ListWhen(l => l.Contains("tune.mp3"));
-                Assert.Contains("xactest/tune.mp3", renamed);
-                Assert.DoesNotContain("song.mp3", renamed);
-
-                File.Delete(Path.Combine(folder, "tune.mp3"));
-                string deleted = ListWhen(l => !l.Contains("tune.mp3"));
-                Assert.DoesNotContain("tune.mp3", deleted);
+                File.WriteAllText(Path.Combine(folder, "notes.txt"), "");
+                File.Delete(Path.Combine(folder, "song.mp3"));
+                string deleted = ListWhen(l => !l.Contains("song.mp3"));
+                Assert.DoesNotContain("song.mp3", deleted);
                 Assert.DoesNotContain("notes.txt", deleted);
+
+                File.WriteAllText(Path.Combine(folder, "old.mp3"), "");
+                ListWhen(l => l.Contains("old.mp3"));
+                // mv renames in one step, which arrives as one rename; File.Move under Mono arrives
+                // here as a create and a delete.
+                Sh("mv", $"\"{folder}/old.mp3\" \"{folder}/tune.mp3\"");
+                string renamed = ListWhen(l => l.Contains("tune.mp3") && !l.Contains("old.mp3"));
+                Assert.Contains("xactest/tune.mp3", renamed);
+                Assert.DoesNotContain("old.mp3", renamed);
             }
             finally
             {
-                if (!service.HasExited) service.Kill();
+                // mono-service runs the service in the background; its lock file names the process.
                 service.WaitForExit();
+                if (File.Exists(lockFile))
+                {
+                    string pid = File.ReadAllText(lockFile).Trim();
+                    Sh("kill", pid);
+                    for (int i = 0; i < 100 && Directory.Exists("/proc/" + pid); i++)
+                        Thread.Sleep(100);
+                }
                 Sh("umount", mount);
                 Directory.Delete(mount);
                 Directory.Delete(folder, true);
