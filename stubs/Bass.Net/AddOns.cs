@@ -90,6 +90,7 @@ namespace Un4seen.Bass.AddOn.Cd
     {
         public static string SupportedStreamExtensions = "*.cda";
         public static int BASS_CD_GetDriveCount() { return 0; }
+        public static int BASS_CD_StreamCreateFile(string file, BASSFlag flags) { return 0; }
         public static BASS_CD_INFO BASS_CD_GetInfo(int drive) { return null; }
         public static int BASS_CD_GetTracks(int drive) { return -1; }
         public static double BASS_CD_GetTrackLengthSeconds(int drive, int track) { return -1; }
@@ -105,3 +106,13 @@ namespace Un4seen.Bass.AddOn.Spx { public static class BassSpx { public static s
 namespace Un4seen.Bass.AddOn.Tta { public static class BassTta { public static string SupportedStreamExtensions = "*.tta"; } }
 namespace Un4seen.Bass.AddOn.Wv { public static class BassWv { public static string SupportedStreamExtensions = "*.wv"; } }
 namespace Un4seen.Bass.AddOn.Midi { public static class BassMidi { public static string SupportedStreamExtensions = "*.midi;*.mid;*.rmi;*.kar"; } }
+
+// Add-ons whose namespaces the converter imports and whose members it does not call.
+namespace Un4seen.Bass.AddOn.Fx { public static class BassFx { } }
+namespace Un4seen.Bass.AddOn.Alac { public static class BassAlac { } }
+namespace Un4seen.Bass.AddOn.Aac { public static class BassAac { } }
+namespace Un4seen.Bass.AddOn.Opus { public static class BassOpus { } }
+namespace Un4seen.Bass.AddOn.Enc { public static class BassEnc { } }
+namespace Un4seen.Bass.AddOn.EncOpus { public static class BassEnc_Opus { } }
+namespace Un4seen.BassAsio { public static class BassAsio { } }
+namespace Un4seen.BassWasapi { public static class BassWasapi { } }

@@ -307,6 +307,55 @@ namespace Un4seen.Bass.Misc
         public bool NERO_UseQualityMode { get; set; }
         public bool NERO_UseSSE { get; set; }
     }
+    public delegate void WAVEFORMPROC(int framesDone, int framesTotal, TimeSpan elapsedTime, bool finished);
+
+    /// <summary>
+    /// Plain stand-in for the waveform renderer, which is not rebuilt: it keeps its settings and
+    /// markers, renders nothing, and its wave buffer stays empty.
+    /// </summary>
+    public class WaveForm
+    {
+        [Flags]
+        public enum MARKERDRAWTYPE { None = 0, Line = 1, Name = 2 }
+        public enum WAVEFORMDRAWTYPE { Stereo, Mono, HalfMono, HalfMonoFlipped }
+
+        public class WaveBuffer
+        {
+            public int bpf;
+            public short[] data = new short[0];
+        }
+
+        private readonly System.Collections.Generic.Dictionary<string, long> markers = new System.Collections.Generic.Dictionary<string, long>();
+
+        public WaveForm(string fileName, WAVEFORMPROC proc, System.Windows.Forms.Control win) { }
+
+        public WaveBuffer Wave { get; } = new WaveBuffer();
+        public float FrameResolution { get; set; }
+        public int CallbackFrequency { get; set; }
+        public System.Drawing.Color ColorBackground { get; set; }
+        public System.Drawing.Color ColorLeft { get; set; }
+        public System.Drawing.Color ColorLeftEnvelope { get; set; }
+        public System.Drawing.Color ColorRight { get; set; }
+        public System.Drawing.Color ColorRightEnvelope { get; set; }
+        public System.Drawing.Color ColorMarker { get; set; }
+        public System.Drawing.Color ColorBeat { get; set; }
+        public System.Drawing.Color ColorVolume { get; set; }
+        public bool DrawEnvelope { get; set; }
+        public WAVEFORMDRAWTYPE DrawWaveForm { get; set; }
+        public MARKERDRAWTYPE DrawMarker { get; set; }
+        public float MarkerLength { get; set; }
+
+        public bool RenderStart(bool background, BASSFlag flags) { return false; }
+        public bool SyncPlayback(int channel) { return false; }
+        public bool GetCuePoints(ref long startPos, ref long endPos, double dBStart, double dBEnd, bool findZeroCrossing) { return false; }
+        public bool AddMarker(string name, long position) { markers[name] = position; return true; }
+        public long GetBytePositionFromX(int x, int graphicsWidth, int frameStart, int frameEnd) { return -1; }
+        public int Position2Frames(long bytes) { return 0; }
+        public int Position2Frames(double seconds) { return 0; }
+        public long Frame2Bytes(int frame) { return 0; }
+        public System.Drawing.Bitmap CreateBitmap(int width, int height, int frameStart, int frameEnd, bool highQuality) { return null; }
+    }
+
     /// <summary>A sample buffer of the given length and format.</summary>
     public class BASSBuffer
     {

@@ -647,10 +647,12 @@ namespace RaldeVex
             TrackPosition = e.NewValue;
         }
 
+        private bool InVolumeChanging;
+
         private void OnVolume_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
             // While InVolumeChanging is set, the change is neither applied nor saved.
-            if (!Progroms.InVolumeChanging)
+            if (!InVolumeChanging)
             {
                 // The slider's 0–100 range maps to BASS volume 0.0–1.0 over 100 ms, so 75 becomes
                 // 0.75. The saved value is truncated, so 42.7 is stored as 42.

@@ -668,7 +668,7 @@ namespace RaldeVex
             }
         }
 
-        private static bool SupportFormat(string ext)
+        private bool SupportFormat(string ext)
         {
             // ext must include the leading dot and is compared case-insensitively. The single |
             // evaluates every comparison.

@@ -200,7 +200,7 @@ namespace RaldeVex
             {
                 // The exception text is appended to the message shown to the user. Nothing is
                 // rethrown, so startup goes on with whatever lists were filled.
-                this.MSGShow("Can not Create Encoders Item :" + ex.Message);
+                MSGShow("Can not Create Encoders Item :" + ex.Message);
             }
 
         }

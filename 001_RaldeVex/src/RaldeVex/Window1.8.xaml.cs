@@ -40,13 +40,6 @@ namespace RaldeVex
         }
         public delegate void DEL_AddEvent(string message);
       
-        public enum ToChange
-        {
-            _OnAdding_Grid_Visibility,
-            _FileAddin_Progress_Maximum,
-            _FileAddin_ProgressValue,
-            FileAdding_FileName_TextBlock_Text
-        }
         public delegate void DEL_ChangePropertis(Object _object, Object value);
         public delegate void DEL_ChangeWindowValue(ToChange change, Object value);
      
