@@ -21,14 +21,29 @@ namespace Tests
             program.GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).Invoke(null, new object[] { args });
         }
 
-        public static void Cleanup(bool productKeyWasThere, bool listWasThere)
+        // The menu entries (text and command) that stand before a test, to be put back after it.
+        public static string[][] Menus()
+        {
+            return Array.ConvertAll(MenuKeys, type => new[] { type, Menu(type), Menu(type, @"\command") });
+        }
+
+        public static void Cleanup(bool productKeyWasThere, bool listWasThere, string[][] menus)
         {
             if (!productKeyWasThere)
                 Registry.LocalMachine.DeleteSubKeyTree(@"Software\X Audio Converter", false);
             if (!listWasThere)
                 RemoveList();
-            foreach (var type in MenuKeys)
-                Registry.ClassesRoot.DeleteSubKeyTree(type + @"\shell\X Audio Converter", false);
+            foreach (var menu in menus)
+            {
+                Registry.ClassesRoot.DeleteSubKeyTree(menu[0] + @"\shell\X Audio Converter", false);
+                if (menu[1] != null)
+                    using (var key = Registry.ClassesRoot.CreateSubKey(menu[0] + @"\shell\X Audio Converter"))
+                    {
+                        key.SetValue(null, menu[1]);
+                        using (var command = key.CreateSubKey("command"))
+                            command.SetValue(null, menu[2]);
+                    }
+            }
         }
 
         public static void RemoveList()
@@ -53,6 +68,7 @@ namespace Tests
         {
             bool keyThere = Registry.LocalMachine.OpenSubKey(@"Software\X Audio Converter") != null;
             bool listThere = File.Exists(Run.ListFile);
+            var menus = Run.Menus();
             try
             {
                 Run.Main("FirstInstaller", @"/opt/X Tool/Converter.exe");
@@ -71,7 +87,7 @@ namespace Tests
             }
             finally
             {
-                Run.Cleanup(keyThere, listThere);
+                Run.Cleanup(keyThere, listThere, menus);
             }
         }
 
@@ -80,6 +96,7 @@ namespace Tests
         {
             bool keyThere = Registry.LocalMachine.OpenSubKey(@"Software\X Audio Converter") != null;
             bool listThere = File.Exists(Run.ListFile);
+            var menus = Run.Menus();
             try
             {
                 Run.Main("FirstInstaller", @"/opt/X Tool/Converter.exe");
@@ -93,7 +110,7 @@ namespace Tests
             }
             finally
             {
-                Run.Cleanup(keyThere, listThere);
+                Run.Cleanup(keyThere, listThere, menus);
             }
         }
     }
