@@ -39,16 +39,21 @@ namespace Un4seen.Bass.Misc
                 catch (Exception) { return false; }
                 var wave = Wave.Parse(bytes, 0, bytes.Length);
                 if (wave == null) return false;
-                using (var s = File.Create(OutputFile))
+                try
                 {
-                    Wave.WriteHeader(s, wave.FormatTag, wave.Rate, wave.Chans, wave.Bits, wave.Data.Length);
-                    s.Write(wave.Data, 0, wave.Data.Length);
+                    using (var s = File.Create(OutputFile))
+                    {
+                        Wave.WriteHeader(s, wave.FormatTag, wave.Rate, wave.Chans, wave.Bits, wave.Data.Length);
+                        s.Write(wave.Data, 0, wave.Data.Length);
+                    }
                 }
+                catch (Exception) { return false; }
                 return true;
             }
             source = Bass.Get(channel);
             if (source == null) return false;
-            output = new FileStream(OutputFile, FileMode.Create, FileAccess.Write, FileShare.Read);
+            try { output = new FileStream(OutputFile, FileMode.Create, FileAccess.Write, FileShare.Read); }
+            catch (Exception) { return false; }
             written = 0;
             Wave.WriteHeader(output, source.FormatTag, source.Rate, source.Chans, source.Bits, 0);
             lock (source.Sinks) source.Sinks.Add(Write);
