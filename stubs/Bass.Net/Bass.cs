@@ -43,12 +43,10 @@ namespace Un4seen.Bass
         public byte[] Data;
         public long Position;
         public BASSActive State = BASSActive.BASS_ACTIVE_STOPPED;
-        public float Volume = 1f;
         public RECORDPROC Proc;
         public IntPtr User;
         public DateTime PlayedAt;
         public long PlayedFrom;
-        public Thread Recording;
         public readonly List<Action<byte[], int>> Sinks = new List<Action<byte[], int>>();
 
         public int BlockAlign { get { return Chans * Bits / 8; } }
@@ -215,8 +213,7 @@ namespace Un4seen.Bass
                 return true;
             }
             c.State = BASSActive.BASS_ACTIVE_PLAYING;
-            c.Recording = new Thread(c.Record) { IsBackground = true };
-            c.Recording.Start();
+            new Thread(c.Record) { IsBackground = true }.Start();
             return true;
         }
 
@@ -287,12 +284,10 @@ namespace Un4seen.Bass
             return bytes - bytes % c.BlockAlign;
         }
 
+        // Nothing is heard from the stand-in device, so a volume slide only checks the handle.
         public static bool BASS_ChannelSlideAttribute(int handle, BASSAttribute attrib, float value, int time)
         {
-            var c = Get(handle);
-            if (c == null) return false;
-            c.Volume = value;
-            return true;
+            return Get(handle) != null;
         }
 
         // Recording: one stand-in device (0, or -1 for the default) with one input.

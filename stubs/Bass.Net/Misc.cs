@@ -315,8 +315,8 @@ namespace Un4seen.Bass.Misc
     public delegate void WAVEFORMPROC(int framesDone, int framesTotal, TimeSpan elapsedTime, bool finished);
 
     /// <summary>
-    /// Plain stand-in for the waveform renderer, which is not rebuilt: it keeps its settings and
-    /// markers, renders nothing, and its wave buffer stays empty.
+    /// Plain stand-in for the waveform renderer, which is not rebuilt: it keeps its settings,
+    /// renders nothing, and its wave buffer stays empty.
     /// </summary>
     public class WaveForm
     {
@@ -329,8 +329,6 @@ namespace Un4seen.Bass.Misc
             public int bpf;
             public short[] data = new short[0];
         }
-
-        private readonly System.Collections.Generic.Dictionary<string, long> markers = new System.Collections.Generic.Dictionary<string, long>();
 
         public WaveForm(string fileName, WAVEFORMPROC proc, System.Windows.Forms.Control win) { }
 
@@ -353,7 +351,7 @@ namespace Un4seen.Bass.Misc
         public bool RenderStart(bool background, BASSFlag flags) { return false; }
         public bool SyncPlayback(int channel) { return false; }
         public bool GetCuePoints(ref long startPos, ref long endPos, double dBStart, double dBEnd, bool findZeroCrossing) { return false; }
-        public bool AddMarker(string name, long position) { markers[name] = position; return true; }
+        public bool AddMarker(string name, long position) { return true; }
         public long GetBytePositionFromX(int x, int graphicsWidth, int frameStart, int frameEnd) { return -1; }
         public int Position2Frames(long bytes) { return 0; }
         public int Position2Frames(double seconds) { return 0; }
