@@ -8,8 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Runs a program's Main as a user would, and puts back the registry keys and the list file
-    // that the run created.
+    // Runs a program's Main as a user would, and reads the list file and menu entries it writes.
     static class Run
     {
         public static readonly string ListFile = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\X Audio Converter\XAC_Files.txt";
@@ -19,31 +18,6 @@ namespace Tests
         {
             var program = Assembly.Load(assembly).GetType(assembly + ".Program");
             program.GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).Invoke(null, new object[] { args });
-        }
-
-        // The menu entries (text and command) that stand before a test, to be put back after it.
-        public static string[][] Menus()
-        {
-            return Array.ConvertAll(MenuKeys, type => new[] { type, Menu(type), Menu(type, @"\command") });
-        }
-
-        public static void Cleanup(bool productKeyWasThere, bool listWasThere, string[][] menus)
-        {
-            if (!productKeyWasThere)
-                Registry.LocalMachine.DeleteSubKeyTree(@"Software\X Audio Converter", false);
-            if (!listWasThere)
-                RemoveList();
-            foreach (var menu in menus)
-            {
-                Registry.ClassesRoot.DeleteSubKeyTree(menu[0] + @"\shell\X Audio Converter", false);
-                if (menu[1] != null)
-                    using (var key = Registry.ClassesRoot.CreateSubKey(menu[0] + @"\shell\X Audio Converter"))
-                    {
-                        key.SetValue(null, menu[1]);
-                        using (var command = key.CreateSubKey("command"))
-                            command.SetValue(null, menu[2]);
-                    }
-            }
         }
 
         public static void RemoveList()
@@ -61,20 +35,47 @@ namespace Tests
         }
     }
 
+    // What an installer test may change (product key, list file, menu entries), taken before it
+    // and put back when it is disposed.
+    sealed class Snapshot : IDisposable
+    {
+        readonly bool keyThere = Registry.LocalMachine.OpenSubKey(@"Software\X Audio Converter") != null;
+        readonly bool listThere = File.Exists(Run.ListFile);
+        readonly string[][] menus = Array.ConvertAll(Run.MenuKeys, type => new[] { type, Run.Menu(type), Run.Menu(type, @"\command") });
+
+        public bool KeyThere { get { return keyThere; } }
+
+        public void Dispose()
+        {
+            if (!keyThere)
+                Registry.LocalMachine.DeleteSubKeyTree(@"Software\X Audio Converter", false);
+            if (!listThere)
+                Run.RemoveList();
+            foreach (var menu in menus)
+            {
+                Registry.ClassesRoot.DeleteSubKeyTree(menu[0] + @"\shell\X Audio Converter", false);
+                if (menu[1] != null)
+                    using (var key = Registry.ClassesRoot.CreateSubKey(menu[0] + @"\shell\X Audio Converter"))
+                    {
+                        key.SetValue(null, menu[1]);
+                        using (var command = key.CreateSubKey("command"))
+                            command.SetValue(null, menu[2]);
+                    }
+            }
+        }
+    }
+
     public class InstallerTests
     {
         [Fact]
         public void FirstInstallerRegistersToolListAndMenus()
         {
-            bool keyThere = Registry.LocalMachine.OpenSubKey(@"Software\X Audio Converter") != null;
-            bool listThere = File.Exists(Run.ListFile);
-            var menus = Run.Menus();
-            try
+            using (var before = new Snapshot())
             {
                 Run.Main("FirstInstaller", @"/opt/X Tool/Converter.exe");
                 Run.Main("FirstInstaller", @"/other/Converter.exe");
 
-                if (!keyThere)
+                if (!before.KeyThere)
                     using (var key = Registry.LocalMachine.OpenSubKey(@"Software\X Audio Converter\Register"))
                         Assert.Equal(@"/opt/X Tool/Converter.exe", key.GetValue("Path"));
                 Assert.True(File.Exists(Run.ListFile));
@@ -85,19 +86,12 @@ namespace Tests
                 foreach (var type in Run.MenuKeys)
                     Assert.Equal("\"/other/Converter.exe\" \"%L\"", Run.Menu(type, @"\command"));
             }
-            finally
-            {
-                Run.Cleanup(keyThere, listThere, menus);
-            }
         }
 
         [Fact]
         public void UnInstallerRemovesTheMenusAndEndsQuietlyWithNothingRegistered()
         {
-            bool keyThere = Registry.LocalMachine.OpenSubKey(@"Software\X Audio Converter") != null;
-            bool listThere = File.Exists(Run.ListFile);
-            var menus = Run.Menus();
-            try
+            using (new Snapshot())
             {
                 Run.Main("FirstInstaller", @"/opt/X Tool/Converter.exe");
                 Assert.NotNull(Run.Menu("mp3file"));
@@ -107,10 +101,6 @@ namespace Tests
                     Assert.Null(Run.Menu(type));
 
                 Run.Main("UnInstaller");
-            }
-            finally
-            {
-                Run.Cleanup(keyThere, listThere, menus);
             }
         }
     }
