@@ -14,10 +14,10 @@ namespace Tests
                 p.WaitForExit();
         }
 
-        static string ListWhen(Func<string, bool> ready)
+        static string ListWhen(Func<string, bool> ready, int polls = 100)
         {
             string list = "";
-            for (int i = 0; i < 100 && !ready(list); i++)
+            for (int i = 0; i < polls && !ready(list); i++)
             {
                 Thread.Sleep(100);
                 // Read sharing writes, so that the service's own writes never fail on this read.
@@ -51,7 +51,11 @@ namespace Tests
             {
                 for (int i = 0; i < 100 && !File.Exists(lockFile); i++)
                     Thread.Sleep(100);
-                Thread.Sleep(1000);
+                // The service sets its watchers up in the background after it has started, so
+                // probe files are written until the list shows one.
+                int probes = 0;
+                do File.WriteAllText(Path.Combine(folder, "probe" + probes++ + ".mp3"), "");
+                while (probes < 30 && !ListWhen(l => l.Contains("probe"), 10).Contains("probe"));
                 File.WriteAllText(Path.Combine(folder, "song.mp3"), "");
                 Assert.Contains("xactest/song.mp3", ListWhen(l => l.Contains("song.mp3")));
 
