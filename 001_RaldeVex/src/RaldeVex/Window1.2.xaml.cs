@@ -712,7 +712,7 @@ namespace RaldeVex
             }
             else
             {
-                this.MP3_GRID.Visibility = Visibility.Hidden;
+                this.MP3_GRID.Visibility = Visibility.Collapsed;
             }
         }
 
@@ -726,7 +726,7 @@ namespace RaldeVex
 
             else
             {
-                this.WMA_GRID.Visibility = Visibility.Hidden;
+                this.WMA_GRID.Visibility = Visibility.Collapsed;
             }
         }
 
@@ -740,7 +740,7 @@ namespace RaldeVex
 
             else
             {
-                this.OGG_GRID.Visibility = Visibility.Hidden;
+                this.OGG_GRID.Visibility = Visibility.Collapsed;
             }
         }
 
@@ -754,7 +754,7 @@ namespace RaldeVex
 
             else
             {
-                this.Flac_GRID.Visibility = Visibility.Hidden;
+                this.Flac_GRID.Visibility = Visibility.Collapsed;
             }
         }
 
@@ -768,7 +768,7 @@ namespace RaldeVex
 
             else
             {
-                this.FAAC_GRID.Visibility = Visibility.Hidden;
+                this.FAAC_GRID.Visibility = Visibility.Collapsed;
             }
 
         }
@@ -783,7 +783,7 @@ namespace RaldeVex
 
             else
             {
-                this.MPC_GRID.Visibility = Visibility.Hidden;
+                this.MPC_GRID.Visibility = Visibility.Collapsed;
             }
 
         }
@@ -798,7 +798,7 @@ namespace RaldeVex
 
             else
             {
-                this.Mp2_GRID.Visibility = Visibility.Hidden;
+                this.Mp2_GRID.Visibility = Visibility.Collapsed;
             }
         }
 
@@ -812,7 +812,7 @@ namespace RaldeVex
 
             else
             {
-                this.WAV_GRID.Visibility = Visibility.Hidden;
+                this.WAV_GRID.Visibility = Visibility.Collapsed;
             }
         }
 
@@ -826,7 +826,7 @@ namespace RaldeVex
 
             else
             {
-                this.WINAMPAAC_GRID.Visibility = Visibility.Hidden;
+                this.WINAMPAAC_GRID.Visibility = Visibility.Collapsed;
             }
 
         }
@@ -841,7 +841,7 @@ namespace RaldeVex
 
             else
             {
-                this.NEroAAC_GRID.Visibility = Visibility.Hidden;
+                this.NEroAAC_GRID.Visibility = Visibility.Collapsed;
             }
         }
 
@@ -855,7 +855,7 @@ namespace RaldeVex
 
             else
             {
-                this.WavPack_GRID.Visibility = Visibility.Hidden;
+                this.WavPack_GRID.Visibility = Visibility.Collapsed;
             }
 
         }
@@ -865,17 +865,17 @@ namespace RaldeVex
         /// </summary>
         private void HideOtherEncoderGrid()
         {
-            this.MP3_GRID.Visibility = Visibility.Hidden;
-            this.WMA_GRID.Visibility = Visibility.Hidden;
-            this.MPC_GRID.Visibility = Visibility.Hidden;
-            this.Mp2_GRID.Visibility = Visibility.Hidden;
-            this.NEroAAC_GRID.Visibility = Visibility.Hidden;
-            this.WINAMPAAC_GRID.Visibility = Visibility.Hidden;
-            this.OGG_GRID.Visibility = Visibility.Hidden;
-            this.WAV_GRID.Visibility = Visibility.Hidden;
-            this.WavPack_GRID.Visibility = Visibility.Hidden;
-            this.Flac_GRID.Visibility = Visibility.Hidden;
-            this.FAAC_GRID.Visibility = Visibility.Hidden;
+            this.MP3_GRID.Visibility = Visibility.Collapsed;
+            this.WMA_GRID.Visibility = Visibility.Collapsed;
+            this.MPC_GRID.Visibility = Visibility.Collapsed;
+            this.Mp2_GRID.Visibility = Visibility.Collapsed;
+            this.NEroAAC_GRID.Visibility = Visibility.Collapsed;
+            this.WINAMPAAC_GRID.Visibility = Visibility.Collapsed;
+            this.OGG_GRID.Visibility = Visibility.Collapsed;
+            this.WAV_GRID.Visibility = Visibility.Collapsed;
+            this.WavPack_GRID.Visibility = Visibility.Collapsed;
+            this.Flac_GRID.Visibility = Visibility.Collapsed;
+            this.FAAC_GRID.Visibility = Visibility.Collapsed;
         }
 
         private void OnOkDriveDC(object sender, MouseButtonEventArgs e)
