@@ -541,6 +541,7 @@ namespace RaldeVex
             {
                 handle = Progroms.Player.init(item.Path, false);
                 ProgrossBar.Maximum = item.Durition;
+                GetWaveForm(item.Path);
             }
             return handle;
         }

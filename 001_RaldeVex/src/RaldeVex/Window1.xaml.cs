@@ -522,7 +522,7 @@ namespace RaldeVex
 
 		/// <summary>
 		/// The bitmap is 500 by 50 pixels over the current zoom range. With no waveform loaded, the
-		/// image is cleared.
+		/// image is cleared. It is shown in waveimagecontrol on the window's thread.
 		/// </summary>
 		void DrawWave()
 		{
@@ -530,6 +530,8 @@ namespace RaldeVex
 				waveimage = _WF.CreateBitmap(500, 50, _zoomStart, _zoomEnd, true);
 			else
 				waveimage = null;
+			System.Drawing.Bitmap bitmap = waveimage as System.Drawing.Bitmap;
+			this.Dispatcher.BeginInvoke(new Action(() => waveimagecontrol.Source = bitmap == null ? null : GetImageSource(bitmap)));
 		}
 		#endregion
 		
