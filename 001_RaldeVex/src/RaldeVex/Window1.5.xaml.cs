@@ -475,8 +475,8 @@ namespace RaldeVex
                             // of 2,500,000 and a length of 10,000,000 it is 0.25, shown as 25 and
                             // stored as the whole-number percent 25.
                             double bla = (double)BassVideo.BASS_Video_GetPosition(EncodeStream) / BassVideo.BASS_Video_GetLength(EncodeStream);
-                            ProgrossBar.Maximum = 100;
-                            ProgrossBar.Minimum = 0;
+                            Encoding_ProgrossBar.Maximum = 100;
+                            Encoding_ProgrossBar.Minimum = 0;
                             Encoding_ProgrossBar.Value = bla * 100;
                             item.Encoded = (int)(bla * 100);
                             // The stream is stopped and freed only when the position has reached
@@ -495,8 +495,8 @@ namespace RaldeVex
                     else
                     {
                         double bla = (double)Bass.BASS_ChannelGetPosition(EncodeStream, BASSMode.BASS_POS_BYTES) / Bass.BASS_ChannelGetLength(EncodeStream);
-                        ProgrossBar.Maximum = 100;
-                        ProgrossBar.Minimum = 0;
+                        Encoding_ProgrossBar.Maximum = 100;
+                        Encoding_ProgrossBar.Minimum = 0;
                         Encoding_ProgrossBar.Value = bla * 100;
                         item.Encoded = (int)(bla * 100);
                         if (bla == 1)
@@ -510,8 +510,8 @@ namespace RaldeVex
                 {
                     // Byte position over byte length; the same 0–1 fraction as above.
                     double bla = (double) Bass.BASS_ChannelGetPosition(EncodeStream) / Bass.BASS_ChannelGetLength(EncodeStream);
-                    ProgrossBar.Maximum = 100;
-                    ProgrossBar.Minimum = 0;
+                    Encoding_ProgrossBar.Maximum = 100;
+                    Encoding_ProgrossBar.Minimum = 0;
                     Encoding_ProgrossBar.Value = bla * 100;
                     item.Encoded = (int)(bla * 100);
                 }
