@@ -4,22 +4,36 @@ using Converter;
 using Progroms;
 using RaldeVex;
 using Un4seen.Bass;
+using Un4seen.Bass.AddOn.Tags;
+using Un4seen.Bass.Misc;
 using Xunit;
 
 namespace Tests
 {
     public class ConverterTests
     {
-        // A silent 16-bit PCM RIFF WAVE file of the given length.
-        static string Wave(double seconds, int rate = 44100, short chans = 2)
+        // A silent 16-bit PCM RIFF WAVE file of the given length, with a LIST/INFO chunk after the
+        // data when tags (id, text, id, text, ...) are given.
+        static string Wave(double seconds, int rate = 44100, short chans = 2, params string[] tags)
         {
             string path = Path.Combine(Path.GetTempPath(), "Song " + Guid.NewGuid().ToString("N") + ".wav");
             int data = (int)(seconds * rate) * chans * 2;
+            var info = new MemoryStream();
+            for (int i = 0; i + 1 < tags.Length; i += 2)
+            {
+                byte[] text = System.Text.Encoding.UTF8.GetBytes(tags[i + 1] + "\0");
+                info.Write(System.Text.Encoding.ASCII.GetBytes(tags[i]), 0, 4);
+                info.Write(BitConverter.GetBytes(text.Length), 0, 4);
+                info.Write(text, 0, text.Length);
+                if (text.Length % 2 == 1) info.WriteByte(0);
+            }
             using (var w = new BinaryWriter(File.Create(path)))
             {
-                w.Write("RIFF".ToCharArray()); w.Write(36 + data); w.Write("WAVEfmt ".ToCharArray()); w.Write(16);
+                int list = tags.Length > 0 ? 12 + (int)info.Length : 0;
+                w.Write("RIFF".ToCharArray()); w.Write(36 + data + list); w.Write("WAVEfmt ".ToCharArray()); w.Write(16);
                 w.Write((short)1); w.Write(chans); w.Write(rate); w.Write(rate * chans * 2); w.Write((short)(chans * 2)); w.Write((short)16);
                 w.Write("data".ToCharArray()); w.Write(data); w.Write(new byte[data]);
+                if (list > 0) { w.Write("LIST".ToCharArray()); w.Write(list - 8); w.Write("INFO".ToCharArray()); w.Write(info.ToArray()); }
             }
             return path;
         }
@@ -47,6 +61,31 @@ namespace Tests
             Assert.Equal(first.ID + 1, other.ID);
             Assert.Equal(0, other.Durition);
             Assert.Equal(".mp3", other.FromFormat);
+        }
+
+        [Fact]
+        public void TagsAreReadFromAWaveFileAndTheEditedOnesEndInTheConvertedFile()
+        {
+            string path = Wave(0.5, 44100, 2, "INAM", "Song", "IART", "Artist", "IPRD", "Album", "ICRD", "2009", "ICMT", "Live", "IGNR", "Rock", "ITRK", "7");
+            Tag tag = GetInfo.GetTag(path, false);
+            Assert.Equal(new[] { "Song", "Artist", "Album", "2009", "Live", "Rock", "7" },
+                         new[] { tag.Title, tag.Artist, tag.Album, tag.Year, tag.Comment, tag.Genre, tag.Track });
+            Assert.Equal(0.5, tag.Duration, 3);
+
+            // The edited tag goes to the encoder as the converter's blocks hand it on.
+            string output = Path.ChangeExtension(path, null) + " out";
+            int stream = Bass.BASS_StreamCreateFile(path, 0, 0, BASSFlag.BASS_STREAM_DECODE);
+            var encoder = new EncoderWAV(stream) { OutputFile = output + ".wav", TAGs = new TAG_INFO { title = "Edited", artist = tag.Artist } };
+            Assert.True(encoder.Start(null, IntPtr.Zero, false));
+            Utils.DecodeAllData(stream, true);
+            encoder.Stop();
+
+            Tag written = GetInfo.GetTag(encoder.OutputFile, false);
+            Assert.Equal("Edited", written.Title);
+            Assert.Equal("Artist", written.Artist);
+            Assert.Equal("", written.Album);
+            Assert.Equal(0.5, written.Duration, 3);
+            Assert.Equal("", GetInfo.GetTag("/no/such/file.mp3", false).Title);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 // Stand-in for Bass.Net's add-on classes (not the real library). The mixer sums 16-bit decode
-// channels; the other add-ons (CD, video, WMA, FLAC, ...) are not rebuilt and answer as an engine
-// with no such media would. The extension lists are each format's usual file extensions.
+// channels and the tag reader reads a RIFF WAVE file's LIST/INFO tags; the other add-ons (CD,
+// video, WMA, FLAC, ...) are not rebuilt and answer as an engine with no such media would. The
+// extension lists are each format's usual file extensions.
 using System;
 using System.Collections.Generic;
 
@@ -50,6 +51,20 @@ namespace Un4seen.Bass.AddOn.Tags
         public double duration;
         public TAG_INFO() { }
         public TAG_INFO(string filename) { this.filename = filename; }
+    }
+
+    public static class BassTags
+    {
+        /// <summary>The LIST/INFO tags of a RIFF WAVE file; null when it cannot be read as one.</summary>
+        public static TAG_INFO BASS_TAG_GetFromFile(string file)
+        {
+            byte[] bytes;
+            try { bytes = System.IO.File.ReadAllBytes(file); }
+            catch (Exception) { return null; }
+            TAG_INFO tags = Wave.ReadInfo(bytes);
+            if (tags != null) tags.filename = file;
+            return tags;
+        }
     }
 }
 

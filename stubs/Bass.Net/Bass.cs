@@ -4,7 +4,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text;
 using System.Threading;
+using Un4seen.Bass.AddOn.Tags;
 
 namespace Un4seen.Bass
 {
@@ -350,16 +352,31 @@ namespace Un4seen.Bass
     /// <summary>RIFF WAVE reading and writing.</summary>
     internal static class Wave
     {
-        public static Channel Parse(byte[] b, int start, int end)
+        /// <summary>
+        /// Hands each chunk from p to end to visit (id, body offset, size as written) until visit
+        /// answers false.
+        /// </summary>
+        private static void Walk(byte[] b, int p, int end, Func<string, int, int, bool> visit)
         {
-            if (end - start < 12 || ReadTag(b, start) != "RIFF" || ReadTag(b, start + 8) != "WAVE") return null;
-            Channel c = null;
-            int p = start + 12;
             while (p + 8 <= end)
             {
-                string id = ReadTag(b, p);
                 int size = BitConverter.ToInt32(b, p + 4);
-                int body = p + 8;
+                if (!visit(ReadTag(b, p), p + 8, size) || size < 0) return;
+                p += 8 + size + (size & 1);
+            }
+        }
+
+        private static bool IsWave(byte[] b, int start, int end)
+        {
+            return end - start >= 12 && ReadTag(b, start) == "RIFF" && ReadTag(b, start + 8) == "WAVE";
+        }
+
+        public static Channel Parse(byte[] b, int start, int end)
+        {
+            if (!IsWave(b, start, end)) return null;
+            Channel c = null, found = null;
+            Walk(b, start + 12, end, (id, body, size) =>
+            {
                 if (id == "fmt " && body + 16 <= end)
                     c = new Channel { FormatTag = BitConverter.ToInt16(b, body), Chans = BitConverter.ToInt16(b, body + 2), Rate = BitConverter.ToInt32(b, body + 4), Bits = BitConverter.ToInt16(b, body + 14) };
                 else if (id == "data" && c != null && c.Chans > 0 && c.Bits > 0)
@@ -368,23 +385,73 @@ namespace Un4seen.Bass
                     n -= n % c.BlockAlign;
                     c.Data = new byte[n];
                     Array.Copy(b, body, c.Data, 0, n);
-                    return c;
+                    found = c;
+                    return false;
                 }
-                if (size < 0) break;
-                p = body + size + (size & 1);
+                return true;
+            });
+            return found;
+        }
+
+        // The LIST/INFO ids of title, artist, album, year, comment, genre and track.
+        private static readonly string[] InfoIds = { "INAM", "IART", "IPRD", "ICRD", "ICMT", "IGNR", "ITRK" };
+
+        /// <summary>The LIST/INFO tags of a RIFF WAVE file, or null when the bytes are not one.</summary>
+        public static TAG_INFO ReadInfo(byte[] b)
+        {
+            if (!IsWave(b, 0, b.Length)) return null;
+            var found = new Dictionary<string, string>();
+            Walk(b, 12, b.Length, (id, body, size) =>
+            {
+                if (id == "LIST" && size >= 4 && body + 4 <= b.Length && ReadTag(b, body) == "INFO")
+                    Walk(b, body + 4, Math.Min(b.Length, body + size), (tag, text, length) =>
+                    {
+                        found[tag] = Encoding.UTF8.GetString(b, text, Math.Max(0, Math.Min(length, b.Length - text))).TrimEnd('\0');
+                        return true;
+                    });
+                return true;
+            });
+            string[] v = new string[InfoIds.Length];
+            for (int i = 0; i < v.Length; i++)
+                if (!found.TryGetValue(InfoIds[i], out v[i])) v[i] = "";
+            return new TAG_INFO { title = v[0], artist = v[1], album = v[2], year = v[3], comment = v[4], genre = v[5], track = v[6] };
+        }
+
+        /// <summary>A LIST/INFO chunk of the tags that are set; no bytes when none is.</summary>
+        public static byte[] InfoChunk(TAG_INFO tags)
+        {
+            if (tags == null) return new byte[0];
+            string[] v = { tags.title, tags.artist, tags.album, tags.year, tags.comment, tags.genre, tags.track };
+            var s = new MemoryStream();
+            var w = new BinaryWriter(s);
+            w.Write(Encoding.ASCII.GetBytes("LIST\0\0\0\0INFO"));
+            for (int i = 0; i < v.Length; i++)
+            {
+                if (string.IsNullOrEmpty(v[i])) continue;
+                byte[] text = Encoding.UTF8.GetBytes(v[i] + "\0");
+                w.Write(Encoding.ASCII.GetBytes(InfoIds[i]));
+                w.Write(text.Length);
+                w.Write(text);
+                if (text.Length % 2 == 1) w.Write((byte)0);
             }
-            return null;
+            if (s.Length == 12) return new byte[0];
+            s.Position = 4;
+            w.Write((int)s.Length - 8);
+            return s.ToArray();
         }
 
         private static string ReadTag(byte[] b, int p) { return System.Text.Encoding.ASCII.GetString(b, p, 4); }
 
-        /// <summary>Writes the 44-byte header for dataLength bytes of PCM.</summary>
-        public static void WriteHeader(Stream s, short formatTag, int rate, int chans, int bits, long dataLength)
+        /// <summary>
+        /// Writes the header for dataLength bytes of PCM: 44 bytes, plus the info chunk (from
+        /// InfoChunk) between the format and the data.
+        /// </summary>
+        public static void WriteHeader(Stream s, short formatTag, int rate, int chans, int bits, long dataLength, byte[] info)
         {
             var w = new BinaryWriter(s);
             s.Position = 0;
             w.Write(System.Text.Encoding.ASCII.GetBytes("RIFF"));
-            w.Write((int)(36 + dataLength));
+            w.Write((int)(36 + info.Length + dataLength));
             w.Write(System.Text.Encoding.ASCII.GetBytes("WAVEfmt "));
             w.Write(16);
             w.Write(formatTag);
@@ -393,6 +460,7 @@ namespace Un4seen.Bass
             w.Write(rate * chans * bits / 8);
             w.Write((short)(chans * bits / 8));
             w.Write((short)bits);
+            w.Write(info);
             w.Write(System.Text.Encoding.ASCII.GetBytes("data"));
             w.Write((int)dataLength);
             w.Flush();

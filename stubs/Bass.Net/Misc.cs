@@ -1,6 +1,7 @@
 // Stand-in for Bass.Net's Un4seen.Bass.Misc (not the real library): every encoder writes what its
-// channel delivers, or its WAV InputFile, to OutputFile as a RIFF WAVE file. No codec runs; the
-// encoders' options are kept and not used. WaveForm is a plain stand-in that renders nothing.
+// channel delivers, or its WAV InputFile, to OutputFile as a RIFF WAVE file, its TAGs as a
+// LIST/INFO chunk. No codec runs; the encoders' options are kept and not used. WaveForm is a plain
+// stand-in that renders nothing.
 using System;
 using System.IO;
 using Un4seen.Bass.AddOn.Tags;
@@ -15,6 +16,7 @@ namespace Un4seen.Bass.Misc
         private FileStream output;
         private Channel source;
         private long written;
+        private byte[] info;
 
         protected BaseEncoder(int channel) { this.channel = channel; }
 
@@ -27,11 +29,13 @@ namespace Un4seen.Bass.Misc
 
         /// <summary>
         /// Writes the WAV InputFile to OutputFile at once, or, with no InputFile, opens OutputFile
-        /// and appends every block the channel delivers, keeping the header valid after each.
+        /// and appends every block the channel delivers, keeping the header valid after each. The
+        /// TAGs go into the header as a LIST/INFO chunk.
         /// </summary>
         public virtual bool Start(ENCODEPROC proc, IntPtr user, bool paused)
         {
             if (IsActive || string.IsNullOrEmpty(OutputFile)) return false;
+            info = Wave.InfoChunk(TAGs);
             if (InputFile != null)
             {
                 byte[] bytes;
@@ -43,7 +47,7 @@ namespace Un4seen.Bass.Misc
                 {
                     using (var s = File.Create(OutputFile))
                     {
-                        Wave.WriteHeader(s, wave.FormatTag, wave.Rate, wave.Chans, wave.Bits, wave.Data.Length);
+                        Wave.WriteHeader(s, wave.FormatTag, wave.Rate, wave.Chans, wave.Bits, wave.Data.Length, info);
                         s.Write(wave.Data, 0, wave.Data.Length);
                     }
                 }
@@ -55,7 +59,7 @@ namespace Un4seen.Bass.Misc
             try { output = new FileStream(OutputFile, FileMode.Create, FileAccess.Write, FileShare.Read); }
             catch (Exception) { return false; }
             written = 0;
-            Wave.WriteHeader(output, source.FormatTag, source.Rate, source.Chans, source.Bits, 0);
+            Wave.WriteHeader(output, source.FormatTag, source.Rate, source.Chans, source.Bits, 0, info);
             lock (source.Sinks) source.Sinks.Add(Write);
             return true;
         }
@@ -65,10 +69,10 @@ namespace Un4seen.Bass.Misc
             lock (this)
             {
                 if (output == null) return;
-                output.Position = 44 + written;
+                output.Position = 44 + info.Length + written;
                 output.Write(block, 0, length);
                 written += length;
-                Wave.WriteHeader(output, source.FormatTag, source.Rate, source.Chans, source.Bits, written);
+                Wave.WriteHeader(output, source.FormatTag, source.Rate, source.Chans, source.Bits, written, info);
                 output.Flush();
             }
         }

@@ -48,12 +48,15 @@ namespace RaldeVex
             return seconds;
         }
 
-        /// <summary>The file's tags; a CD track has none to read and gets an empty Tag.</summary>
+        /// <summary>
+        /// The file's tags, empty when they cannot be read; a CD track has none to read and gets an
+        /// empty Tag.
+        /// </summary>
         public static Tag GetTag(string path, bool isDrive)
         {
             if (isDrive)
                 return new Tag();
-            TAG_INFO info = new TAG_INFO(path);
+            TAG_INFO info = BassTags.BASS_TAG_GetFromFile(path) ?? new TAG_INFO(path);
             return new Tag
             {
                 Album = info.album, Albumartist = info.albumartist, Artist = info.artist, Bitrate = info.bitrate,
