@@ -176,10 +176,11 @@ namespace Un4seen.Bass
 
         /// <summary>
         /// Opens a RIFF WAVE file, or the part of it from offset on (length 0: to its end), as a
-        /// stream; anything else fails with handle 0.
+        /// stream; anything else, or a negative offset or length, fails with handle 0.
         /// </summary>
         public static int BASS_StreamCreateFile(string file, long offset, long length, BASSFlag flags)
         {
+            if (offset < 0 || length < 0) { Fail(BASSError.BASS_ERROR_ILLPARAM); return 0; }
             if (!initialised && (flags & BASSFlag.BASS_STREAM_DECODE) == 0) { Fail(BASSError.BASS_ERROR_INIT); return 0; }
             byte[] bytes;
             try { bytes = File.ReadAllBytes(file); }
