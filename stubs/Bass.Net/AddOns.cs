@@ -50,7 +50,15 @@ namespace Un4seen.Bass.AddOn.Tags
         public int bitrate;
         public double duration;
         public TAG_INFO() { }
-        public TAG_INFO(string filename) { this.filename = filename; }
+        /// <summary>The file's tags as BassTags.BASS_TAG_GetFromFile reads them; empty when it cannot.</summary>
+        public TAG_INFO(string filename)
+        {
+            this.filename = filename;
+            TAG_INFO read = BassTags.BASS_TAG_GetFromFile(filename);
+            if (read == null) return;
+            title = read.title; artist = read.artist; album = read.album; year = read.year;
+            comment = read.comment; genre = read.genre; track = read.track;
+        }
     }
 
     public static class BassTags
