@@ -22,13 +22,18 @@ namespace Tests
             try
             {
                 Console.SetIn(new EnterLater());
-                Recorder.Program.Main(new[] { folder.Replace(" ", "&^*&^*#$^$^"), "MP3", "False", "128", "0", "0", "1", "my&^*&^*#$^$^take" });
+                Recorder.Program.Main(new[] { folder.Replace(" ", "&^*&^*#$^$^"), "MP3", "False", "128", "0", "0", "0.5", "my&^*&^*#$^$^take" });
 
-                byte[] header = new byte[44];
-                using (var file = new FileStream(Path.Combine(folder, "my take.mp3"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-                    file.Read(header, 0, 44);
-                Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(header, 0, 4));
-                Assert.Equal(1, BitConverter.ToInt16(header, 22));
+                // Once Enter is pressed the file is finished: closed, and no longer growing.
+                byte[] file = File.ReadAllBytes(Path.Combine(folder, "my take.mp3"));
+                Thread.Sleep(200);
+                Assert.Equal(file.Length, new FileInfo(Path.Combine(folder, "my take.mp3")).Length);
+                Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(file, 0, 4));
+                Assert.Equal(1, BitConverter.ToInt16(file, 22));
+                Assert.Equal(file.Length - 44, BitConverter.ToInt32(file, 40));
+                float level = 0;
+                Un4seen.Bass.Bass.BASS_RecordGetInput(0, ref level);
+                Assert.Equal(0.5f, level);
             }
             finally
             {

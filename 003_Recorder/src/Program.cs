@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using Un4seen.Bass;
 using Un4seen.Bass.Misc;
@@ -13,10 +14,10 @@ namespace Recorder
 
         public static void Main(string[] args)
         {
-            // Arguments are positional: path, format, stereo flag, bitrate, device, input, volume,
-            // name. The marker sequence in the path and name is turned back into spaces, so each
-            // value can travel as one argument.
-            START(args[0].Replace("&^*&^*#$^$^", " "), args[1], Convert.ToBoolean(args[2]), Convert.ToInt32(args[3]), Convert.ToInt32(args[4]), Convert.ToInt32(args[5]), Convert.ToInt32(args[6]), args[7].Replace("&^*&^*#$^$^", " "));
+            // Arguments are positional: path, format, stereo flag, bitrate, device, input, volume
+            // (the input level from 0 to 1, with a dot, e.g. 0.5), name. The marker sequence in the
+            // path and name is turned back into spaces, so each value can travel as one argument.
+            START(args[0].Replace("&^*&^*#$^$^", " "), args[1], Convert.ToBoolean(args[2]), Convert.ToInt32(args[3]), Convert.ToInt32(args[4]), Convert.ToInt32(args[5]), Convert.ToSingle(args[6], CultureInfo.InvariantCulture), args[7].Replace("&^*&^*#$^$^", " "));
         }
 
         public static void START(string SavePath, string format, bool Stereo, int bitrate, int device, int input, float vol, string name)
@@ -58,8 +59,11 @@ namespace Recorder
                     // samples are missed.
                     lameEncoder.Start(null, IntPtr.Zero, false);
                     Bass.BASS_ChannelPlay(_recHandle, false);
-                    // This blocks until Enter is pressed, and recording lasts that long.
+                    // This blocks until Enter is pressed, and recording lasts that long. Then the
+                    // recording stops and the encoder finishes the file.
                     Console.ReadLine();
+                    Bass.BASS_ChannelStop(_recHandle);
+                    lameEncoder.Stop();
                 break;
                 case "WMA":
                     var wmaEncoder = new EncoderWMA(_recHandle);
@@ -70,6 +74,8 @@ namespace Recorder
                     wmaEncoder.Start(null, IntPtr.Zero, false);
                     Bass.BASS_ChannelPlay(_recHandle, false);
                     Console.ReadLine();
+                    Bass.BASS_ChannelStop(_recHandle);
+                    wmaEncoder.Stop();
                 break;
                 case "WAV":
                     var wavEncoder = new EncoderWAV(_recHandle);
@@ -79,8 +85,11 @@ namespace Recorder
                     wavEncoder.Start(null, IntPtr.Zero, false);
                     Bass.BASS_ChannelPlay(_recHandle, false);
                     Console.ReadLine();
+                    Bass.BASS_ChannelStop(_recHandle);
+                    wavEncoder.Stop();
                 break;
             }
+            Bass.BASS_RecordFree();
         }
 
         private static bool MyRecoring(int handle, IntPtr buffer, int length, IntPtr user)

@@ -329,6 +329,20 @@ namespace Un4seen.Bass
             return true;
         }
 
+        /// <summary>Frees the recording device, and with it every recording channel.</summary>
+        public static bool BASS_RecordFree()
+        {
+            lock (channels)
+                foreach (var handle in new List<int>(channels.Keys))
+                    if (channels[handle].Data == null)
+                    {
+                        channels[handle].State = BASSActive.BASS_ACTIVE_STOPPED;
+                        channels.Remove(handle);
+                    }
+            error = BASSError.BASS_OK;
+            return true;
+        }
+
         /// <summary>Starts recording; with BASS_RECORD_PAUSE it waits for BASS_ChannelPlay.</summary>
         public static int BASS_RecordStart(int freq, int chans, BASSFlag flags, RECORDPROC proc, IntPtr user)
         {

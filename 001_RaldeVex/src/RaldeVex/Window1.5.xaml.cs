@@ -109,19 +109,22 @@ namespace RaldeVex
             recorderprocess.StartInfo.CreateNoWindow = true;
             recorderprocess.StartInfo.FileName = "Recorder.exe";
             recorderprocess.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+            // The recorder ends on a line from its standard input, which OnStopRecorder writes.
+            recorderprocess.StartInfo.UseShellExecute = false;
+            recorderprocess.StartInfo.RedirectStandardInput = true;
             recLastFolderName = RecorderGrid_SaveTextBox.Text;
             recLastToFroamt = RecorderGrid_FormatCombo.SelectedItem as string;
             // Arguments are positional and space-separated: folder, format, stereo flag, bitrate,
-            // device index, input index, volume (0–100 as an integer), file name. Spaces in the
-            // folder and file name become a fixed token so each field stays one argument. Keep
-            // this order in step with Recorder.exe.
+            // device index, input index, volume (the slider's 0–100 as the input level 0–1, with a
+            // dot), file name. Spaces in the folder and file name become a fixed token so each
+            // field stays one argument. Keep this order in step with Recorder.exe.
             recorderprocess.StartInfo.Arguments = recLastFolderName.Replace(" ", "&^*&^*#$^$^").ToString() + " " +//save Directory
                                                      recLastToFroamt + " " +//Format 
                                                      RecorderGrid_Stereo.IsChecked.Value.ToString() + " " +// Stereo
                                                      RecorderGrid_BitrateCombo.SelectedItem + " " +// Bitrate
                                                      RecorderGrid_DeviceCombo_.SelectedIndex + " " 
                                                     + RecorderGrid_InputCombo.SelectedIndex.ToString() + " " //Input Device
-                                                    +((int)RecorderGrid_VolSlider.Value).ToString() + " " //Vol of input
+                                                    +(RecorderGrid_VolSlider.Value / 100).ToString(System.Globalization.CultureInfo.InvariantCulture) + " " //Vol of input
                                                     + recLastFileName.Replace(" ", "&^*&^*#$^$^").ToString() //fileName
                                                     ;
             if (recorderprocess.Start())
@@ -145,8 +148,11 @@ namespace RaldeVex
 
         private void OnStopRecorder()
         {
-            // The recorder process is ended by killing it; no stop request is sent.
-            recorderprocess.Kill();
+            // The recorder stops on the Enter it waits for, so it finishes its file; it is killed
+            // only when it has not ended a few seconds later.
+            recorderprocess.StandardInput.WriteLine();
+            if (!recorderprocess.WaitForExit(5000))
+                recorderprocess.Kill();
             RecorderGrid_StartButton.IsEnabled = true;
             RecorderGrid_StopButton.IsEnabled = false;
             RecorderStoryboard.Remove(this);
