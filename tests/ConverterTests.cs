@@ -59,6 +59,8 @@ namespace Tests
             var other = new Encode_Item("/no/such/file.mp3", false);
 
             Assert.Equal(first.ID + 1, other.ID);
+            // A second item for the same file takes its own ID, yet is the same item to a set.
+            Assert.Contains(new Encode_Item(first.Path, false), new System.Collections.Generic.HashSet<Encode_Item> { first });
             Assert.Equal(0, other.Durition);
             Assert.Equal(".mp3", other.FromFormat);
         }

@@ -53,7 +53,7 @@ namespace Recorder
                     lameEncoder.LAME_Mode = EncoderLAME.LAMEMode.Default;
                     lameEncoder.LAME_TargetSampleRate = 44100;
                     lameEncoder.LAME_Quality = EncoderLAME.LAMEQuality.Quality;
-                    lameEncoder.EncoderDirectory = @"Encoders";
+                    lameEncoder.EncoderDirectory = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Encoders");
                     monBuffer.Clear();
                     // The encoder must be started before the channel is unpaused, or the first
                     // samples are missed.

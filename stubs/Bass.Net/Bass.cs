@@ -19,7 +19,7 @@ namespace Un4seen.Bass
     [Flags]
     public enum BASSInput { BASS_INPUT_NONE = 0, BASS_INPUT_OFF = 0x10000, BASS_INPUT_ON = 0x20000 }
     public enum BASSInputType { BASS_INPUT_TYPE_UNDEF = 0, BASS_INPUT_TYPE_MIC = 0x10000000 }
-    public enum BASSMode { BASS_POS_BYTES = 0 }
+    public enum BASSMode { BASS_POS_BYTES = 0, BASS_POS_END = 0x10 }
     public enum BASSError { BASS_OK = 0, BASS_ERROR_FILEOPEN = 2, BASS_ERROR_HANDLE = 5, BASS_ERROR_INIT = 8, BASS_ERROR_ILLPARAM = 20, BASS_ERROR_DEVICE = 23, BASS_ERROR_FILEFORM = 41, BASS_ERROR_NOTAVAIL = 37 }
 
     public delegate bool RECORDPROC(int handle, IntPtr buffer, int length, IntPtr user);
@@ -44,6 +44,7 @@ namespace Un4seen.Bass
         public BASSFlag Flags;
         public byte[] Data;
         public long Position;
+        public long End = long.MaxValue;
         public BASSActive State = BASSActive.BASS_ACTIVE_STOPPED;
         public RECORDPROC Proc;
         public IntPtr User;
@@ -69,10 +70,13 @@ namespace Un4seen.Bass
             return Position;
         }
 
-        /// <summary>Reads up to count bytes of a decode stream and hands them to the encoders on it.</summary>
+        /// <summary>
+        /// Reads up to count bytes of a decode stream, up to its end position, and hands them to
+        /// the encoders on it.
+        /// </summary>
         public int Read(int count)
         {
-            int n = (int)Math.Min(count, Data.Length - Position);
+            int n = (int)Math.Min(count, Math.Min(Data.Length, End) - Position);
             if (n <= 0) return 0;
             var block = new byte[n];
             Array.Copy(Data, Position, block, 0, n);
@@ -262,11 +266,14 @@ namespace Un4seen.Bass
         }
 
         public static bool BASS_ChannelSetPosition(int handle, double seconds) { return BASS_ChannelSetPosition(handle, BASS_ChannelSeconds2Bytes(handle, seconds)); }
-        public static bool BASS_ChannelSetPosition(int handle, long pos)
+        public static bool BASS_ChannelSetPosition(int handle, long pos) { return BASS_ChannelSetPosition(handle, pos, BASSMode.BASS_POS_BYTES); }
+        /// <summary>Moves a stream to pos, or with BASS_POS_END makes a decode stream end there.</summary>
+        public static bool BASS_ChannelSetPosition(int handle, long pos, BASSMode mode)
         {
             var c = Get(handle);
             if (c == null) return false;
             if (c.Data == null || pos < 0 || pos > c.Data.Length) return Fail(BASSError.BASS_ERROR_ILLPARAM);
+            if (mode == BASSMode.BASS_POS_END) { c.End = pos - pos % c.BlockAlign; return true; }
             c.Position = pos - pos % c.BlockAlign;
             c.PlayedFrom = c.Position;
             c.PlayedAt = DateTime.UtcNow;
@@ -287,7 +294,13 @@ namespace Un4seen.Bass
             return bytes - bytes % c.BlockAlign;
         }
 
-        // Nothing is heard from the stand-in device, so a volume slide only checks the handle.
+        // Nothing is heard from the stand-in device, so setting or sliding the volume only checks
+        // the handle.
+        public static bool BASS_ChannelSetAttribute(int handle, BASSAttribute attrib, float value)
+        {
+            return Get(handle) != null;
+        }
+
         public static bool BASS_ChannelSlideAttribute(int handle, BASSAttribute attrib, float value, int time)
         {
             return Get(handle) != null;

@@ -2820,12 +2820,11 @@ namespace RaldeVex
         }
 
         /// <summary>
-        /// Derived from ID. For example, ID 3 gives 51. Arithmetic is unchecked by default, so ID
-        /// 200,000,000 wraps to -894,967,296 instead of throwing.
+        /// Derived from Path, as Equals is, so two items for the same file hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return this.ID * 17;
+            return this.Path == null ? 0 : this.Path.GetHashCode();
         }
 
         #endregion

@@ -789,12 +789,13 @@ namespace RaldeVex
             }
         }
         /// <summary>
-        /// ThreadStart takes no arguments, so the path, subfolder flag and cancel flag are passed
-        /// through fields. They are set before Start.
+        /// Each thread takes its own path and subfolder flag, so folders chosen one right after
+        /// another are each scanned once. The fields keep the last choice; the cancel flag is set
+        /// before Start.
         /// </summary>
         private void OnSelectFolder(string path, bool _OkSubDirect)
         {
-            this.FolderTh = new System.Threading.Thread(new System.Threading.ThreadStart(this.ThADDFolder));
+            this.FolderTh = new System.Threading.Thread(new System.Threading.ThreadStart(() => this.ADD_Folder(path, _OkSubDirect)));
             this.File5H = this.File4H;
             this.File4H = this.File3H;
             this.File3H = this.File2H;
@@ -820,12 +821,15 @@ namespace RaldeVex
             // all. A single selection is left untouched.
             if (this.Converting_Listbox.SelectedItems.Count > 1)
             {
-                Encode_Item temp = this.Converting_Listbox.SelectedItems[0] as Encode_Item;
+                // Replacing an item changes SelectedItems, so the selection is copied first.
+                object[] selected = new object[this.Converting_Listbox.SelectedItems.Count];
+                this.Converting_Listbox.SelectedItems.CopyTo(selected, 0);
+                Encode_Item temp = selected[0] as Encode_Item;
                 if (temp != null)
                 {
-                    for (int i = 1; i < this.Converting_Listbox.SelectedItems.Count; i++)
+                    for (int i = 1; i < selected.Length; i++)
                     {
-                        Encode_Item temp2 = this.Converting_Listbox.SelectedItems[i] as Encode_Item;
+                        Encode_Item temp2 = selected[i] as Encode_Item;
                         this._EncoderItems.EncoderItems[this._EncoderItems.EncoderItems.IndexOf(temp2)] = temp;
                     }
                 }

@@ -583,12 +583,11 @@ namespace RaldeVex
                     int chan1 = _init(item);
                     if (chan1 != 0)
                     {
-
+                        // The new channel starts at the saved volume; setting the slider to the
+                        // same value raises no change event, so it is applied here.
+                        Bass.BASS_ChannelSetAttribute(handle, BASSAttribute.BASS_ATTRIB_VOL, (float)(Converter.Properties.Settings.Default.Volume / 100.0));
                         _play();
                         TrackPosition = 0;
-                        // Setting the slider applies the saved volume to the new channel through
-                        // OnVolume_ValueChanged, but only when the value differs from the slider's
-                        // current value.
                         Volume_slider.Value = Converter.Properties.Settings.Default.Volume;
                         Play_Button.Content = "Pause";
                     }

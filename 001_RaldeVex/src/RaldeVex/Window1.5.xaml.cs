@@ -107,7 +107,7 @@ namespace RaldeVex
             recLastFileName = DateTime.Now.ToString().Replace(" ", "_").Replace("/", "_").Replace(":", "_").ToString();
             recorderprocess = new Process();
             recorderprocess.StartInfo.CreateNoWindow = true;
-            recorderprocess.StartInfo.FileName = "Recorder.exe";
+            recorderprocess.StartInfo.FileName = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + "\\Recorder.exe";
             recorderprocess.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
             // The recorder ends on a line from its standard input, which OnStopRecorder writes.
             recorderprocess.StartInfo.UseShellExecute = false;
@@ -185,7 +185,9 @@ namespace RaldeVex
 
         private void RecorderGrid_DeviceCombo__SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
-            RecorderGrid_DeviceCombo_.SelectedValue = Bass.BASS_RecordGetDeviceInfo(0).name;
+            // The first device is taken only when nothing is selected, so the user's choice stays.
+            if (RecorderGrid_DeviceCombo_.SelectedIndex < 0)
+                RecorderGrid_DeviceCombo_.SelectedValue = Bass.BASS_RecordGetDeviceInfo(0).name;
             Bass.BASS_RecordInit(RecorderGrid_DeviceCombo_.SelectedIndex);
             // get all inputs of this device and add to inputcombo
             RecorderGrid_InputCombo.Items.Clear();
@@ -617,39 +619,40 @@ namespace RaldeVex
         {
             try
             {
-                // Relative paths resolve against the process's current directory, not the
-                // executable's folder.
-                if (File.Exists(@"Encoders\lame.exe"))
+                // The encoders are looked up in the Encoders folder beside the executable, as the
+                // conversion uses them, whatever the current directory.
+                string encoderFolder = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + "\\Encoders\\";
+                if (File.Exists(encoderFolder + "lame.exe"))
                 {
                     EncoderMP3_Exits = true;
                 }
                 // The AAC+ encoder counts as present only when all three of its files exist.
-                if (File.Exists(@"Encoders\enc_aacplus.dll") && File.Exists(@"Encoders\enc_aacplus.exe") && File.Exists(@"Encoders\nscrt.dll"))
+                if (File.Exists(encoderFolder + "enc_aacplus.dll") && File.Exists(encoderFolder + "enc_aacplus.exe") && File.Exists(encoderFolder + "nscrt.dll"))
                 {
                     EncoderWinamp_Exits = true;
 
                 }
-                if (File.Exists(@"Encoders\faac.exe"))
+                if (File.Exists(encoderFolder + "faac.exe"))
                 {
                     EncoderFAAC_Exits = true;
 
                 }
-                if (File.Exists(@"Encoders\flac.exe"))
+                if (File.Exists(encoderFolder + "flac.exe"))
                 {
                     EncoderFlac_Exits = true;
 
                 }
-                if (File.Exists(@"Encoders\mppenc.exe"))
+                if (File.Exists(encoderFolder + "mppenc.exe"))
                 {
                     EncoderMPC_Exits = true;
 
                 }
-                if (File.Exists(@"Encoders\oggenc2.exe"))
+                if (File.Exists(encoderFolder + "oggenc2.exe"))
                 {
                     EncoderOGG_Exits = true;
 
                 }
-                if (File.Exists(@"Encoders\wavpack.exe"))
+                if (File.Exists(encoderFolder + "wavpack.exe"))
                 {
                     EncoderWV_Exits = true;
 
@@ -661,7 +664,7 @@ namespace RaldeVex
                 
                     EncoderWav_Exits = true;
               
-                if (File.Exists(@"Encoders\twolame.exe"))
+                if (File.Exists(encoderFolder + "twolame.exe"))
                 {
                     EncoderMP2_Exits = true;
 

@@ -64,10 +64,10 @@ namespace RaldeVex {
 
                         if(item.IsMix) {
                             // The second argument of BASS_Mixer_StreamCreate is the mixer's output
-                            // channel count, and here it follows the number of files. Two files
-                            // give a stereo mix and three give three channels. The decode flag
-                            // means the mixer is only pulled by DecodeAllData and never played.
-                            EncodeStream = BassMix.BASS_Mixer_StreamCreate(44100, item.MixPath.Length, BASSFlag.BASS_STREAM_DECODE);
+                            // channel count: a mix is stereo, whatever the number of files. The
+                            // decode flag means the mixer is only pulled by DecodeAllData and never
+                            // played.
+                            EncodeStream = BassMix.BASS_Mixer_StreamCreate(44100, 2, BASSFlag.BASS_STREAM_DECODE);
                             for(int n = 0; n < item.MixPath.Length; n++) {
                                 string file = item.MixPath[n];
                                 // A video file inside a mix is opened through BassVideo as a
@@ -98,19 +98,12 @@ namespace RaldeVex {
                             item.IsVideo = true;
                         }
                         else {
-                            // This handle exists only to measure the file for the trim; it is
-                            // freed right after EncodeStream is opened. The variable still holds
-                            // the number afterwards, and the free after the item's blocks uses it.
+                            // The whole file is opened and then trimmed to StartTime..EndTime in
+                            // decoded samples. The variable still holds the number afterwards,
+                            // and the free after the item's blocks uses it.
                             part = Bass.BASS_StreamCreateFile(item.Path, 0, 0, BASSFlag.BASS_STREAM_DECODE);
 
-                            // The start and end seconds are turned into byte counts with the
-                            // full-file handle, so the counts are decoded-sample bytes for that
-                            // file's rate and format. For 44100 Hz, 16-bit stereo, one second is
-                            // 176,400 bytes, so StartTime 10 gives 1,764,000 and EndTime 30 gives
-                            // 5,292,000. These go in as the offset and length arguments of the
-                            // second stream.
-                            EncodeStream = Bass.BASS_StreamCreateFile(item.Path, Un4seen.Bass.Bass.BASS_ChannelSeconds2Bytes(part, item.StartTime), Un4seen.Bass.Bass.BASS_ChannelSeconds2Bytes(part, item.EndTime), BASSFlag.BASS_STREAM_DECODE);
-                            Un4seen.Bass.Bass.BASS_StreamFree(part);
+                            EncodeStream = TrimStream(part, item.StartTime, item.EndTime);
                         }
                         // BeginInvoke queues AddEvent on the window's dispatcher and returns at
                         // once, so logging never waits on the UI thread. The text is built now,
@@ -210,8 +203,10 @@ namespace RaldeVex {
                         EncodeStart = false;
                         item.Encoded = 100;
                         // The encoder is stopped only after all data has been decoded, so it
-                        // receives the complete stream before the output file is closed.
+                        // receives the complete stream before the output file is closed; then the
+                        // sources of a mix are freed.
                         encoder.Stop();
+                        FreeMixParts(tmpparts);
                         this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Completed");
                         // Only items marked as video go through BassVideo stop and free. An
                         // exception from freeing is ignored so the rest of the block still runs.
@@ -235,7 +230,7 @@ namespace RaldeVex {
                             tmpparts = new int[item.MixPath.Length];
 
                         if(item.IsMix) {
-                            EncodeStream = BassMix.BASS_Mixer_StreamCreate(44100, item.MixPath.Length, BASSFlag.BASS_STREAM_DECODE);
+                            EncodeStream = BassMix.BASS_Mixer_StreamCreate(44100, 2, BASSFlag.BASS_STREAM_DECODE);
                             for(int n = 0; n < item.MixPath.Length; n++) {
                                 string file = item.MixPath[n];
                                 if(GetFileIsVideo(file)) {
@@ -262,8 +257,7 @@ namespace RaldeVex {
                         else {
                             part = Bass.BASS_StreamCreateFile(item.Path, 0, 0, BASSFlag.BASS_STREAM_DECODE);
 
-                            EncodeStream = Bass.BASS_StreamCreateFile(item.Path, Un4seen.Bass.Bass.BASS_ChannelSeconds2Bytes(part, item.StartTime), Un4seen.Bass.Bass.BASS_ChannelSeconds2Bytes(part, item.EndTime), BASSFlag.BASS_STREAM_DECODE);
-                            Un4seen.Bass.Bass.BASS_StreamFree(part);
+                            EncodeStream = TrimStream(part, item.StartTime, item.EndTime);
                         }
                         this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         item.ToFormat = Progroms.Format.wma;
@@ -309,6 +303,7 @@ namespace RaldeVex {
                         EncodeStart = false;
                         item.Encoded = 100;
                         encoder.Stop();
+                        FreeMixParts(tmpparts);
                         this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Completed");
 
                         if(item.IsVideo) {
@@ -327,7 +322,7 @@ namespace RaldeVex {
                             tmpparts = new int[item.MixPath.Length];
 
                         if(item.IsMix) {
-                            EncodeStream = BassMix.BASS_Mixer_StreamCreate(44100, item.MixPath.Length, BASSFlag.BASS_STREAM_DECODE);
+                            EncodeStream = BassMix.BASS_Mixer_StreamCreate(44100, 2, BASSFlag.BASS_STREAM_DECODE);
                             for(int n = 0; n < item.MixPath.Length; n++) {
                                 string file = item.MixPath[n];
                                 if(GetFileIsVideo(file)) {
@@ -354,8 +349,7 @@ namespace RaldeVex {
                         else {
                             part = Bass.BASS_StreamCreateFile(item.Path, 0, 0, BASSFlag.BASS_STREAM_DECODE);
 
-                            EncodeStream = Bass.BASS_StreamCreateFile(item.Path, Un4seen.Bass.Bass.BASS_ChannelSeconds2Bytes(part, item.StartTime), Un4seen.Bass.Bass.BASS_ChannelSeconds2Bytes(part, item.EndTime), BASSFlag.BASS_STREAM_DECODE);
-                            Un4seen.Bass.Bass.BASS_StreamFree(part);
+                            EncodeStream = TrimStream(part, item.StartTime, item.EndTime);
                         }
                         this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         item.ToFormat = Progroms.Format.ogg;
@@ -393,6 +387,7 @@ namespace RaldeVex {
                         EncodeStart = false;
                         item.Encoded = 100;
                         encoder.Stop();
+                        FreeMixParts(tmpparts);
                         this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Completed");
 
                         if(item.IsVideo) {
@@ -411,7 +406,7 @@ namespace RaldeVex {
                             tmpparts = new int[item.MixPath.Length];
 
                         if(item.IsMix) {
-                            EncodeStream = BassMix.BASS_Mixer_StreamCreate(44100, item.MixPath.Length, BASSFlag.BASS_STREAM_DECODE);
+                            EncodeStream = BassMix.BASS_Mixer_StreamCreate(44100, 2, BASSFlag.BASS_STREAM_DECODE);
                             for(int n = 0; n < item.MixPath.Length; n++) {
                                 string file = item.MixPath[n];
                                 if(GetFileIsVideo(file)) {
@@ -438,8 +433,7 @@ namespace RaldeVex {
                         else {
                             part = Bass.BASS_StreamCreateFile(item.Path, 0, 0, BASSFlag.BASS_STREAM_DECODE);
 
-                            EncodeStream = Bass.BASS_StreamCreateFile(item.Path, Un4seen.Bass.Bass.BASS_ChannelSeconds2Bytes(part, item.StartTime), Un4seen.Bass.Bass.BASS_ChannelSeconds2Bytes(part, item.EndTime), BASSFlag.BASS_STREAM_DECODE);
-                            Un4seen.Bass.Bass.BASS_StreamFree(part);
+                            EncodeStream = TrimStream(part, item.StartTime, item.EndTime);
                         }
                         this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         item.ToFormat = Progroms.Format.flac;
@@ -479,6 +473,7 @@ namespace RaldeVex {
                         EncodeStart = false;
                         item.Encoded = 100;
                         encoder.Stop();
+                        FreeMixParts(tmpparts);
                         this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Completed");
                         if(item.IsVideo) {
                             BassVideo.BASS_Video_Stop(EncodeStream);
@@ -496,7 +491,7 @@ namespace RaldeVex {
                             tmpparts = new int[item.MixPath.Length];
 
                         if(item.IsMix) {
-                            EncodeStream = BassMix.BASS_Mixer_StreamCreate(44100, item.MixPath.Length, BASSFlag.BASS_STREAM_DECODE);
+                            EncodeStream = BassMix.BASS_Mixer_StreamCreate(44100, 2, BASSFlag.BASS_STREAM_DECODE);
                             for(int n = 0; n < item.MixPath.Length; n++) {
                                 string file = item.MixPath[n];
                                 if(GetFileIsVideo(file)) {
@@ -523,8 +518,7 @@ namespace RaldeVex {
                         else {
                             part = Bass.BASS_StreamCreateFile(item.Path, 0, 0, BASSFlag.BASS_STREAM_DECODE);
 
-                            EncodeStream = Bass.BASS_StreamCreateFile(item.Path, Un4seen.Bass.Bass.BASS_ChannelSeconds2Bytes(part, item.StartTime), Un4seen.Bass.Bass.BASS_ChannelSeconds2Bytes(part, item.EndTime), BASSFlag.BASS_STREAM_DECODE);
-                            Un4seen.Bass.Bass.BASS_StreamFree(part);
+                            EncodeStream = TrimStream(part, item.StartTime, item.EndTime);
                         }
                         this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         item.ToFormat = Progroms.Format.aacplus;
@@ -559,6 +553,7 @@ namespace RaldeVex {
 
                         item.Encoded = 100;
                         encoder.Stop();
+                        FreeMixParts(tmpparts);
                         this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Completed");
                         if(item.IsVideo) {
                             BassVideo.BASS_Video_Stop(EncodeStream);
@@ -576,7 +571,7 @@ namespace RaldeVex {
                             tmpparts = new int[item.MixPath.Length];
 
                         if(item.IsMix) {
-                            EncodeStream = BassMix.BASS_Mixer_StreamCreate(44100, item.MixPath.Length, BASSFlag.BASS_STREAM_DECODE);
+                            EncodeStream = BassMix.BASS_Mixer_StreamCreate(44100, 2, BASSFlag.BASS_STREAM_DECODE);
                             for(int n = 0; n < item.MixPath.Length; n++) {
                                 string file = item.MixPath[n];
                                 if(GetFileIsVideo(file)) {
@@ -603,8 +598,7 @@ namespace RaldeVex {
                         else {
                             part = Bass.BASS_StreamCreateFile(item.Path, 0, 0, BASSFlag.BASS_STREAM_DECODE);
 
-                            EncodeStream = Bass.BASS_StreamCreateFile(item.Path, Un4seen.Bass.Bass.BASS_ChannelSeconds2Bytes(part, item.StartTime), Un4seen.Bass.Bass.BASS_ChannelSeconds2Bytes(part, item.EndTime), BASSFlag.BASS_STREAM_DECODE);
-                            Un4seen.Bass.Bass.BASS_StreamFree(part);
+                            EncodeStream = TrimStream(part, item.StartTime, item.EndTime);
                         }
                         this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         item.ToFormat = Progroms.Format.faac;
@@ -645,6 +639,7 @@ namespace RaldeVex {
                         EncodeStart = false;
                         item.Encoded = 100;
                         encoder.Stop();
+                        FreeMixParts(tmpparts);
                         this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Completed");
                         if(item.IsVideo) {
                             BassVideo.BASS_Video_Stop(EncodeStream);
@@ -662,7 +657,7 @@ namespace RaldeVex {
                             tmpparts = new int[item.MixPath.Length];
 
                         if(item.IsMix) {
-                            EncodeStream = BassMix.BASS_Mixer_StreamCreate(44100, item.MixPath.Length, BASSFlag.BASS_STREAM_DECODE);
+                            EncodeStream = BassMix.BASS_Mixer_StreamCreate(44100, 2, BASSFlag.BASS_STREAM_DECODE);
                             for(int n = 0; n < item.MixPath.Length; n++) {
                                 string file = item.MixPath[n];
                                 if(GetFileIsVideo(file)) {
@@ -689,8 +684,7 @@ namespace RaldeVex {
                         else {
                             part = Bass.BASS_StreamCreateFile(item.Path, 0, 0, BASSFlag.BASS_STREAM_DECODE);
 
-                            EncodeStream = Bass.BASS_StreamCreateFile(item.Path, Un4seen.Bass.Bass.BASS_ChannelSeconds2Bytes(part, item.StartTime), Un4seen.Bass.Bass.BASS_ChannelSeconds2Bytes(part, item.EndTime), BASSFlag.BASS_STREAM_DECODE);
-                            Un4seen.Bass.Bass.BASS_StreamFree(part);
+                            EncodeStream = TrimStream(part, item.StartTime, item.EndTime);
                         }
                         this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         item.ToFormat = Progroms.Format.mpc;
@@ -726,6 +720,7 @@ namespace RaldeVex {
                         EncodeStart = false;
                         item.Encoded = 100;
                         encoder.Stop();
+                        FreeMixParts(tmpparts);
                         this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Completed");
                         if(item.IsVideo) {
                             BassVideo.BASS_Video_Stop(EncodeStream);
@@ -743,7 +738,7 @@ namespace RaldeVex {
                             tmpparts = new int[item.MixPath.Length];
 
                         if(item.IsMix) {
-                            EncodeStream = BassMix.BASS_Mixer_StreamCreate(44100, item.MixPath.Length, BASSFlag.BASS_STREAM_DECODE);
+                            EncodeStream = BassMix.BASS_Mixer_StreamCreate(44100, 2, BASSFlag.BASS_STREAM_DECODE);
                             for(int n = 0; n < item.MixPath.Length; n++) {
                                 string file = item.MixPath[n];
                                 if(GetFileIsVideo(file)) {
@@ -818,6 +813,7 @@ namespace RaldeVex {
                         EncodeStart = false;
                         item.Encoded = 100;
                         encoder.Stop();
+                        FreeMixParts(tmpparts);
                         this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Completed");
                         if(item.IsVideo) {
                             BassVideo.BASS_Video_Stop(EncodeStream);
@@ -835,7 +831,7 @@ namespace RaldeVex {
                             tmpparts = new int[item.MixPath.Length];
 
                         if(item.IsMix) {
-                            EncodeStream = BassMix.BASS_Mixer_StreamCreate(44100, item.MixPath.Length, BASSFlag.BASS_STREAM_DECODE);
+                            EncodeStream = BassMix.BASS_Mixer_StreamCreate(44100, 2, BASSFlag.BASS_STREAM_DECODE);
                             for(int n = 0; n < item.MixPath.Length; n++) {
                                 string file = item.MixPath[n];
                                 if(GetFileIsVideo(file)) {
@@ -862,8 +858,7 @@ namespace RaldeVex {
                         else {
                             part = Bass.BASS_StreamCreateFile(item.Path, 0, 0, BASSFlag.BASS_STREAM_DECODE);
 
-                            EncodeStream = Bass.BASS_StreamCreateFile(item.Path, Un4seen.Bass.Bass.BASS_ChannelSeconds2Bytes(part, item.StartTime), Un4seen.Bass.Bass.BASS_ChannelSeconds2Bytes(part, item.EndTime), BASSFlag.BASS_STREAM_DECODE);
-                            Un4seen.Bass.Bass.BASS_StreamFree(part);
+                            EncodeStream = TrimStream(part, item.StartTime, item.EndTime);
                         }
                         this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         item.ToFormat = Progroms.Format.wav;
@@ -883,6 +878,7 @@ namespace RaldeVex {
                         EncodeStart = false;
                         item.Encoded = 100;
                         encoder.Stop();
+                        FreeMixParts(tmpparts);
                         this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Completed");
                     }
                     //**************** WAVPACK **************
@@ -891,7 +887,7 @@ namespace RaldeVex {
                             tmpparts = new int[item.MixPath.Length];
 
                         if(item.IsMix) {
-                            EncodeStream = BassMix.BASS_Mixer_StreamCreate(44100, item.MixPath.Length, BASSFlag.BASS_STREAM_DECODE);
+                            EncodeStream = BassMix.BASS_Mixer_StreamCreate(44100, 2, BASSFlag.BASS_STREAM_DECODE);
                             for(int n = 0; n < item.MixPath.Length; n++) {
                                 string file = item.MixPath[n];
                                 if(GetFileIsVideo(file)) {
@@ -918,8 +914,7 @@ namespace RaldeVex {
                         else {
                             part = Bass.BASS_StreamCreateFile(item.Path, 0, 0, BASSFlag.BASS_STREAM_DECODE);
 
-                            EncodeStream = Bass.BASS_StreamCreateFile(item.Path, Un4seen.Bass.Bass.BASS_ChannelSeconds2Bytes(part, item.StartTime), Un4seen.Bass.Bass.BASS_ChannelSeconds2Bytes(part, item.EndTime), BASSFlag.BASS_STREAM_DECODE);
-                            Un4seen.Bass.Bass.BASS_StreamFree(part);
+                            EncodeStream = TrimStream(part, item.StartTime, item.EndTime);
                         }
                         this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         item.ToFormat = Progroms.Format.wv;
@@ -964,6 +959,7 @@ namespace RaldeVex {
                         EncodeStart = false;
                         item.Encoded = 100;
                         encoder.Stop();
+                        FreeMixParts(tmpparts);
                         this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Completed");
                         if(item.IsVideo) {
                             BassVideo.BASS_Video_Stop(EncodeStream);
@@ -981,7 +977,7 @@ namespace RaldeVex {
                             tmpparts = new int[item.MixPath.Length];
 
                         if(item.IsMix) {
-                            EncodeStream = BassMix.BASS_Mixer_StreamCreate(44100, item.MixPath.Length, BASSFlag.BASS_STREAM_DECODE);
+                            EncodeStream = BassMix.BASS_Mixer_StreamCreate(44100, 2, BASSFlag.BASS_STREAM_DECODE);
                             for(int n = 0; n < item.MixPath.Length; n++) {
                                 string file = item.MixPath[n];
                                 if(GetFileIsVideo(file)) {
@@ -1008,8 +1004,7 @@ namespace RaldeVex {
                         else {
                             part = Bass.BASS_StreamCreateFile(item.Path, 0, 0, BASSFlag.BASS_STREAM_DECODE);
 
-                            EncodeStream = Bass.BASS_StreamCreateFile(item.Path, Un4seen.Bass.Bass.BASS_ChannelSeconds2Bytes(part, item.StartTime), Un4seen.Bass.Bass.BASS_ChannelSeconds2Bytes(part, item.EndTime), BASSFlag.BASS_STREAM_DECODE);
-                            Un4seen.Bass.Bass.BASS_StreamFree(part);
+                            EncodeStream = TrimStream(part, item.StartTime, item.EndTime);
                         }
                         this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         item.ToFormat = Progroms.Format.neroaac;
@@ -1053,6 +1048,7 @@ namespace RaldeVex {
                         EncodeStart = false;
                         item.Encoded = 100;
                         encoder.Stop();
+                        FreeMixParts(tmpparts);
                         this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Completed");
                         if(item.IsVideo) {
                             BassVideo.BASS_Video_Stop(EncodeStream);
@@ -1076,6 +1072,36 @@ namespace RaldeVex {
             }
             // Cleared once every queue entry has been visited, checked or not.
             IN_encoding = false;
+        }
+
+        /// <summary>
+        /// Makes a decode stream of a whole file run from start to end seconds (to the file's end
+        /// when end is not past start) and hands it back.
+        /// </summary>
+        private static int TrimStream(int stream, double start, double end)
+        {
+            Bass.BASS_ChannelSetPosition(stream, Bass.BASS_ChannelSeconds2Bytes(stream, start));
+            if (end > start)
+                Bass.BASS_ChannelSetPosition(stream, Bass.BASS_ChannelSeconds2Bytes(stream, end), BASSMode.BASS_POS_END);
+            return stream;
+        }
+
+        /// <summary>
+        /// Frees the sources a mix block added to its mixer once the mixer has been read; with
+        /// video in the item, each is also stopped and freed through BassVideo, as the blocks do
+        /// with their own stream.
+        /// </summary>
+        private void FreeMixParts(int[] parts)
+        {
+            foreach (int source in parts)
+            {
+                Bass.BASS_StreamFree(source);
+                if (item.IsVideo)
+                {
+                    BassVideo.BASS_Video_Stop(source);
+                    BassVideo.BASS_Video_StreamFree(source);
+                }
+            }
         }
 
     }

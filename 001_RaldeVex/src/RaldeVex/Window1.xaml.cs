@@ -510,14 +510,24 @@ namespace RaldeVex
             set { Waveimage = value; }
         }
            
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         /// <summary>
         /// Copies a GDI+ bitmap into a WPF image source at the same pixel size. bit must not be
-        /// null.
+        /// null. The GDI bitmap made for the copy is deleted once copied.
         /// </summary>
         public ImageSource GetImageSource(System.Drawing.Bitmap bit) 
 		{
-			return System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap( bit.GetHbitmap( ), IntPtr.Zero, new System.Windows.Int32Rect( 0, 0, bit.Width, bit.Height ), System.Windows.Media.Imaging.BitmapSizeOptions.FromWidthAndHeight( bit.Width, bit.Height ) ) ;
-			
+			IntPtr hbitmap = bit.GetHbitmap( );
+			try
+			{
+				return System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap( hbitmap, IntPtr.Zero, new System.Windows.Int32Rect( 0, 0, bit.Width, bit.Height ), System.Windows.Media.Imaging.BitmapSizeOptions.FromWidthAndHeight( bit.Width, bit.Height ) ) ;
+			}
+			finally
+			{
+				DeleteObject(hbitmap);
+			}
 		}
 
 		/// <summary>
