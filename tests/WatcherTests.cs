@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Xunit;
 
@@ -16,8 +17,9 @@ namespace Tests
 
         static string ListWhen(Func<string, bool> ready, int polls = 100)
         {
-            string list = "";
-            for (int i = 0; i < polls && !ready(list); i++)
+            // Nothing is ready before the list has been read once.
+            string list = null;
+            for (int i = 0; i < polls && (list == null || !ready(list)); i++)
             {
                 Thread.Sleep(100);
                 // Read sharing writes, so that the service's own writes never fail on this read.
@@ -28,23 +30,25 @@ namespace Tests
                 }
                 catch (IOException) { }
             }
-            // The watcher's handlers share one buffer and clear it only after writing the list,
-            // so the next change waits until the handler that wrote this list has finished.
+            // Events that arrive late would still change the list, so the next step waits a while.
             Thread.Sleep(1000);
-            return list;
+            return list ?? "";
         }
 
-        // The service as mono-service hosts it, on a folder bind-mounted as one more fixed drive
-        // (watching "/" fails here, and the watcher's own catch takes that).
-        [Fact]
-        public void ServiceKeepsTheListInStepWithMediaFilesOnAFixedDrive()
+        // The service as mono-service hosts it, on folders bind-mounted as more fixed drives
+        // (watching "/" fails here, and the watcher's own catch takes that): /mnt/NAME lists as
+        // "NAME/...". The test gets the folders and the service's process id.
+        static void WithService(string[] names, Action<string[], string> test)
         {
-            string folder = Path.Combine(Path.GetTempPath(), "watched " + Guid.NewGuid().ToString("N"));
-            string mount = "/mnt/xactest", lockFile = Path.GetTempFileName();
+            string[] folders = names.Select(n => Path.Combine(Path.GetTempPath(), "watched " + Guid.NewGuid().ToString("N"))).ToArray();
+            string lockFile = Path.GetTempFileName();
             string before = File.Exists(Run.ListFile) ? File.ReadAllText(Run.ListFile) : null;
-            Directory.CreateDirectory(folder);
-            Directory.CreateDirectory(mount);
-            Sh("mount", $"--bind \"{folder}\" {mount}");
+            for (int i = 0; i < names.Length; i++)
+            {
+                Directory.CreateDirectory(folders[i]);
+                Directory.CreateDirectory("/mnt/" + names[i]);
+                Sh("mount", $"--bind \"{folders[i]}\" /mnt/{names[i]}");
+            }
             File.Delete(lockFile);
             var service = Process.Start(new ProcessStartInfo("mono-service", $"-l:{lockFile} -d:/mnt \"{typeof(Watcher.WatcherService).Assembly.Location}\"") { UseShellExecute = false });
             try
@@ -54,8 +58,41 @@ namespace Tests
                 // The service sets its watchers up in the background after it has started, so
                 // probe files are written until the list shows one.
                 int probes = 0;
-                do File.WriteAllText(Path.Combine(folder, "probe" + probes++ + ".mp3"), "");
+                do File.WriteAllText(Path.Combine(folders[0], "probe" + probes++ + ".mp3"), "");
                 while (probes < 30 && !ListWhen(l => l.Contains("probe"), 10).Contains("probe"));
+                test(folders, File.ReadAllText(lockFile).Trim());
+            }
+            finally
+            {
+                // mono-service runs the service in the background; its lock file names the process.
+                service.WaitForExit();
+                if (File.Exists(lockFile))
+                {
+                    string pid = File.ReadAllText(lockFile).Trim();
+                    Sh("kill", pid);
+                    for (int i = 0; i < 100 && Directory.Exists("/proc/" + pid); i++)
+                        Thread.Sleep(100);
+                }
+                for (int i = 0; i < names.Length; i++)
+                {
+                    Sh("umount", "/mnt/" + names[i]);
+                    Directory.Delete("/mnt/" + names[i]);
+                    Directory.Delete(folders[i], true);
+                }
+                File.Delete(lockFile);
+                if (before != null)
+                    File.WriteAllText(Run.ListFile, before);
+                else
+                    Run.RemoveList();
+            }
+        }
+
+        [Fact]
+        public void ServiceKeepsTheListInStepWithMediaFilesOnAFixedDrive()
+        {
+            WithService(new[] { "xactest" }, (folders, pid) =>
+            {
+                string folder = folders[0];
                 File.WriteAllText(Path.Combine(folder, "song.mp3"), "");
                 Assert.Contains("xactest/song.mp3", ListWhen(l => l.Contains("song.mp3")));
 
@@ -73,27 +110,58 @@ namespace Tests
                 string renamed = ListWhen(l => l.Contains("tune.mp3") && !l.Contains("old.mp3"));
                 Assert.Contains("xactest/tune.mp3", renamed);
                 Assert.DoesNotContain("old.mp3", renamed);
-            }
-            finally
+            });
+        }
+
+        [Fact]
+        public void FolderRenamesMovesOutExtensionChangesTwoDrivesAndAResumeKeepEachEntryOnce()
+        {
+            WithService(new[] { "xactest", "xactest2" }, (folders, pid) =>
             {
-                // mono-service runs the service in the background; its lock file names the process.
-                service.WaitForExit();
-                if (File.Exists(lockFile))
-                {
-                    string pid = File.ReadAllText(lockFile).Trim();
-                    Sh("kill", pid);
-                    for (int i = 0; i < 100 && Directory.Exists("/proc/" + pid); i++)
-                        Thread.Sleep(100);
-                }
-                Sh("umount", mount);
-                Directory.Delete(mount);
-                Directory.Delete(folder, true);
-                File.Delete(lockFile);
-                if (before != null)
-                    File.WriteAllText(Run.ListFile, before);
-                else
-                    Run.RemoveList();
-            }
+                string folder = folders[0];
+                Directory.CreateDirectory(folder + "/Music");
+                Directory.CreateDirectory(folder + "/Music2");
+                Thread.Sleep(500);
+                File.WriteAllText(folder + "/Music/a.mp3", "");
+                File.WriteAllText(folder + "/Music2/b.mp3", "");
+                ListWhen(l => l.Contains("Music/a.mp3") && l.Contains("Music2/b.mp3"));
+                // Only the renamed folder's entries move, not those of a folder named like it.
+                Sh("mv", $"\"{folder}/Music\" \"{folder}/Songs\"");
+                string list = ListWhen(l => l.Contains("Songs/a.mp3"));
+                Assert.Contains("xactest/Songs/a.mp3", list);
+                Assert.Contains("xactest/Music2/b.mp3", list);
+
+                // A download renamed to a media extension is added; a media file renamed to
+                // another extension goes.
+                File.WriteAllText(folder + "/take.part", "");
+                Sh("mv", $"\"{folder}/take.part\" \"{folder}/take.mp3\"");
+                Sh("mv", $"\"{folder}/Songs/a.mp3\" \"{folder}/Songs/a.bak\"");
+                list = ListWhen(l => l.Contains("take.mp3") && !l.Contains("a.mp3"));
+                Assert.Contains("xactest/take.mp3", list);
+                Assert.DoesNotContain("a.mp3", list);
+
+                // A folder moved off the drive takes its entries along.
+                Sh("mv", $"\"{folder}/Music2\" \"{folder} Music2\"");
+                Assert.DoesNotContain("Music2", ListWhen(l => !l.Contains("Music2")));
+                Directory.Delete(folder + " Music2", true);
+
+                // Files made at once on two drives are each listed once.
+                for (int i = 0; i < 5; i++)
+                    foreach (string drive in folders)
+                        File.WriteAllText(Path.Combine(drive, "both" + i + ".mp3"), "");
+                list = ListWhen(l => l.Split('\n').Count(line => line.Contains("both")) >= 10);
+                Assert.Equal(10, list.Split('\n').Distinct().Count(line => line.Contains("both")));
+
+                // After a pause and a continue the service still lists a new file once.
+                Sh("kill", "-USR1 " + pid);
+                Thread.Sleep(500);
+                Sh("kill", "-USR2 " + pid);
+                Thread.Sleep(2000);
+                File.WriteAllText(folder + "/late.mp3", "");
+                list = ListWhen(l => l.Contains("late.mp3"));
+                Assert.Single(list.Split('\n'), line => line.Contains("late.mp3"));
+                Assert.Single(list.Split('\n'), line => line.Contains("take.mp3"));
+            });
         }
     }
 }

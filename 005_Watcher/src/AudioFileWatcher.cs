@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using System.Text;
@@ -14,6 +15,11 @@ namespace Watcher
         private static StringBuilder FSW_FORREAD;
         private static StringBuilder RefreshBuilder=new StringBuilder();
         private static FileSystemWatcher FileS_Watcher;
+        // Every watcher set up, so that Stop, or a new Start, can dispose of them.
+        private static readonly List<FileSystemWatcher> Watchers = new List<FileSystemWatcher>();
+        // Handlers of several watchers run at once on pool threads; they read and write the list
+        // and share FSW_FORREAD, so one at a time.
+        private static readonly object ListLock = new object();
         private static Thread _Thread;
         public AudioFileWatcher() 
         {
@@ -42,6 +48,9 @@ namespace Watcher
                     Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\X Audio Converter\\");
                     File.CreateText(savepath).Dispose();
                 }
+                // The watchers of an earlier Start go first, so a second Start or a Resume does
+                // not watch twice.
+                Stop();
                 // Watchers are set up on a background thread, so Start returns at once and the
                 // thread does not keep the process alive.
                 _Thread = new Thread(new ThreadStart(InitFileSystemWatcher));
@@ -60,6 +69,13 @@ namespace Watcher
             }
             catch (Exception)
             {
+            }
+            // The watchers outlive the setup thread, so they are disposed of too.
+            lock (Watchers)
+            {
+                foreach (FileSystemWatcher watcher in Watchers)
+                    watcher.Dispose();
+                Watchers.Clear();
             }
         }
         public void Resume()
@@ -88,6 +104,8 @@ namespace Watcher
                             // subfolders, so the whole drive is covered. DirectoryName in the
                             // filter is what makes folder renames arrive.
                             FileS_Watcher = new FileSystemWatcher();
+                            lock (Watchers)
+                                Watchers.Add(FileS_Watcher);
                             FileS_Watcher.Path = drives.RootDirectory.Name;
                             FileS_Watcher.NotifyFilter = NotifyFilters.FileName | NotifyFilters.DirectoryName | NotifyFilters.LastWrite | NotifyFilters.LastAccess;
                             FileS_Watcher.IncludeSubdirectories = true;
@@ -111,84 +129,115 @@ namespace Watcher
 
         private static void FileS_Watcher_Renamed(object sender, RenamedEventArgs e)
         {
-            try
+            lock (ListLock)
             {
-                if (e.ChangeType == WatcherChangeTypes.Renamed)
+                try
                 {
-                    // The event does not say whether a file or a folder was renamed, so the new
-                    // path is checked on disk. Folders are handled whatever their name, and files
-                    // only when the new extension is supported.
-                    if (Directory.Exists(e.FullPath))
+                    if (e.ChangeType == WatcherChangeTypes.Renamed)
                     {
-                        FSW_FORREAD.Append(File.ReadAllText(savepath));
-                        // Plain substring replacement rewrites every occurrence. Renaming a folder
-                        // therefore also moves every listed file beneath it, and any entry that
-                        // merely starts with the old path is rewritten too.
-                        FSW_FORREAD.Replace(e.OldFullPath, e.FullPath);
-                        File.WriteAllText(savepath, FSW_FORREAD.ToString());
-                        // FSW_FORREAD is shared by all handlers and must be empty when the next
-                        // event starts, so it is cleared after each write.
-                        FSW_FORREAD.Remove(0, FSW_FORREAD.Length);
-                    }
-                    else if (SupportFormat(Path.GetExtension(e.FullPath)))
-                    {
-                        FSW_FORREAD.Append(File.ReadAllText(savepath));
-                        FSW_FORREAD.Replace(e.OldFullPath, e.FullPath);
-                        File.WriteAllText(savepath, FSW_FORREAD.ToString());
-                        FSW_FORREAD.Remove(0, FSW_FORREAD.Length);
-                    }
+                        // The event does not say whether a file or a folder was renamed, so the new
+                        // path is checked on disk. Folders are handled whatever their name, and
+                        // files when the old or the new extension is supported.
+                        if (Directory.Exists(e.FullPath))
+                        {
+                            FSW_FORREAD.Append(File.ReadAllText(savepath));
+                            // The old path is matched with the separator after it, so every listed
+                            // file beneath the renamed folder moves with it, and a sibling folder
+                            // whose name merely starts with the old name keeps its entries.
+                            FSW_FORREAD.Replace(e.OldFullPath + Path.DirectorySeparatorChar, e.FullPath + Path.DirectorySeparatorChar);
+                            File.WriteAllText(savepath, FSW_FORREAD.ToString());
+                        }
+                        else if (SupportFormat(Path.GetExtension(e.FullPath)) | SupportFormat(Path.GetExtension(e.OldFullPath)))
+                        {
+                            FSW_FORREAD.Append(File.ReadAllText(savepath));
+                            // A file renamed to a media extension, such as a finished download, was
+                            // not listed and is added, unless it took the place of a listed file; a
+                            // media file renamed to another extension leaves the list; otherwise
+                            // its line is renamed.
+                            if (!SupportFormat(Path.GetExtension(e.OldFullPath)))
+                            {
+                                if (Array.IndexOf(File.ReadAllLines(savepath), e.FullPath) < 0)
+                                    FSW_FORREAD.AppendLine(e.FullPath);
+                            }
+                            else if (!SupportFormat(Path.GetExtension(e.FullPath)))
+                                FSW_FORREAD.Replace(e.OldFullPath + Environment.NewLine, "");
+                            else
+                                FSW_FORREAD.Replace(e.OldFullPath + Environment.NewLine, e.FullPath + Environment.NewLine);
+                            File.WriteAllText(savepath, FSW_FORREAD.ToString());
+                        }
 
+                    }
                 }
-            }
-            catch (Exception)
-            {
+                catch (Exception)
+                {
+                }
+                finally
+                {
+                    // FSW_FORREAD is shared by all handlers and must be empty when the next event
+                    // starts, so it is cleared after each event, whether the list was written or
+                    // not.
+                    FSW_FORREAD.Remove(0, FSW_FORREAD.Length);
+                }
             }
         }
 
         private static void FileS_Watcher_Changed(object sender, FileSystemEventArgs e)
         {
-            try
+            lock (ListLock)
             {
-                // Changed events also arrive here, but only Created and Deleted change the list.
-                // Files whose extension is not supported are ignored.
-                if (SupportFormat(Path.GetExtension(e.FullPath)))
+                try
                 {
-                   
-                    if (e.ChangeType == WatcherChangeTypes.Created)
+                    // Changed events also arrive here, but only Created and Deleted change the
+                    // list. A created file is listed only when its extension is supported.
+                    if (SupportFormat(Path.GetExtension(e.FullPath)))
                     {
-                        FSW_FORREAD.AppendLine(File.ReadAllText(savepath));
-                        if (FSW_FORREAD.ToString() == "")
+
+                        if (e.ChangeType == WatcherChangeTypes.Created)
                         {
-                            File.WriteAllText(savepath, e.FullPath);
+                            FSW_FORREAD.AppendLine(File.ReadAllText(savepath));
+                            if (FSW_FORREAD.ToString() == "")
+                            {
+                                File.WriteAllText(savepath, e.FullPath);
+                            }
+                            else
+                            {
+                                FSW_FORREAD.Remove(0, FSW_FORREAD.Length);
+                                FSW_FORREAD.Append(File.ReadAllText(savepath));
+                                // Each new path is appended on its own line after the existing
+                                // contents.
+                                FSW_FORREAD.AppendLine(e.FullPath);
+                                File.WriteAllText(savepath, FSW_FORREAD.ToString());
+                            }
                         }
-                        else
-                        {
-                            FSW_FORREAD.Remove(0, FSW_FORREAD.Length);
-                            FSW_FORREAD.Append(File.ReadAllText(savepath));
-                            // Each new path is appended on its own line after the existing
-                            // contents.
-                            FSW_FORREAD.AppendLine(e.FullPath);
-                            File.WriteAllText(savepath, FSW_FORREAD.ToString());
-                        }
-                        FSW_FORREAD.Remove(0, FSW_FORREAD.Length);
+
                     }
                     if (e.ChangeType == WatcherChangeTypes.Deleted)
                     {
-                        FSW_FORREAD.Append(File.ReadAllText(savepath));
-                        // A deleted path is replaced by a lone carriage return, and then every
-                        // line feed becomes one too, so the list ends up separated by "\r" only.
-                        // Example: "C:\a.mp3\r\nC:\b.mp3\r\n" after deleting C:\a.mp3 becomes
-                        // "\r\r\rC:\b.mp3\r\r".
-                        FSW_FORREAD.Replace(e.FullPath, "\r");
-                        FSW_FORREAD.Replace("\n", "\r");
-                        File.WriteAllText(savepath, FSW_FORREAD.ToString());
-                        FSW_FORREAD.Remove(0, FSW_FORREAD.Length);
+                        // The deleted file's own line goes, and with a deleted folder, whose path
+                        // has no media extension, every line beneath it; a line that merely
+                        // starts with the same text stays. The list is rewritten only when a
+                        // line went.
+                        string[] lines = File.ReadAllLines(savepath);
+                        int kept = 0;
+                        foreach (string line in lines)
+                        {
+                            if (line != e.FullPath && !line.StartsWith(e.FullPath + Path.DirectorySeparatorChar, StringComparison.Ordinal))
+                            {
+                                FSW_FORREAD.AppendLine(line);
+                                kept++;
+                            }
+                        }
+                        if (kept < lines.Length)
+                            File.WriteAllText(savepath, FSW_FORREAD.ToString());
                     }
-
                 }
-            }
-            catch (Exception)
-            {
+                catch (Exception)
+                {
+                }
+                finally
+                {
+                    FSW_FORREAD.Remove(0, FSW_FORREAD.Length);
+                }
             }
         }
         /// <summary>
@@ -285,23 +334,30 @@ namespace Watcher
                         var rs1 = dirs.GetDirectories("*", System.IO.SearchOption.TopDirectoryOnly);
                         foreach (var item in rs1)
                         {
-                            // If GetFiles throws for a folder it cannot read, such as one denied
-                            // to this account, no files are listed for that whole top-level
-                            // folder. The remaining top-level folders are still scanned.
-                            try
+                            // Each folder is read on its own, so a folder that cannot be read,
+                            // such as one denied to this account, skips only itself and what lies
+                            // beneath it; the rest of the top-level folder is still scanned.
+                            var folders = new Stack<DirectoryInfo>();
+                            folders.Push(item);
+                            while (folders.Count > 0)
                             {
-                                var files= item.GetFiles("*", SearchOption.AllDirectories);
-                                foreach (var item1 in files)
+                                var folder = folders.Pop();
+                                try
                                 {
-                                    if (SupportFormat(Path.GetExtension(item1.FullName)))
+                                    foreach (var item1 in folder.GetFiles())
                                     {
-                                        RefreshBuilder.AppendLine(item1.FullName);
+                                        if (SupportFormat(Path.GetExtension(item1.FullName)))
+                                        {
+                                            RefreshBuilder.AppendLine(item1.FullName);
+                                        }
                                     }
+                                    foreach (var sub in folder.GetDirectories())
+                                        folders.Push(sub);
                                 }
-                            }
-                            catch (Exception)
-                            {
-                                
+                                catch (Exception)
+                                {
+
+                                }
                             }
 
                         }
@@ -312,13 +368,16 @@ namespace Watcher
 
                 }
                 File.WriteAllText(rs, RefreshBuilder.ToString());
-                // The builder is static and reused by the next call, so it is cleared after
-                // writing.
-                RefreshBuilder.Remove(0, RefreshBuilder.Length);
             }
             catch (Exception)
             {
 
+            }
+            finally
+            {
+                // The builder is static and reused by the next call, so it is cleared after each
+                // call, whether the list was written or not.
+                RefreshBuilder.Remove(0, RefreshBuilder.Length);
             }
       
         }
