@@ -297,7 +297,9 @@ namespace RaldeVex
             // Same steps as OnStopRecorder, then any playback of the recording is released.
             if (inRecord)
             {
-                recorderprocess.Kill();
+                recorderprocess.StandardInput.WriteLine();
+                if (!recorderprocess.WaitForExit(5000))
+                    recorderprocess.Kill();
                 RecorderGrid_StartButton.IsEnabled = true;
                 RecorderGrid_StopButton.IsEnabled = false;
                 RecorderStoryboard.Remove(this);
