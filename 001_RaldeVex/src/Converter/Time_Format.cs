@@ -28,7 +28,7 @@ namespace Converter
             a /= 60;
             int minuts = a % 60;
             a /= 60;
-            int hours = a % 60;
+            int hours = a;
 
             this.hours = hours;
             this.minuts = minuts;

@@ -136,12 +136,13 @@ namespace RaldeVex
             this.EN_WMA_Bitrate = 128;
 
             // In each IsMatch call the first argument is the input and the second is the pattern.
-            // Here FromFormat is the pattern, searched for inside BassVideo's extension list (with
-            // "*" turned into spaces) and inside ".dat", ignoring case. The single "|" evaluates
-            // both matches before combining them.
+            // Here FromFormat, taken literally, must be a whole entry of BassVideo's extension list
+            // (with "*" turned into spaces) or be ".dat", ignoring case, so no extension or a part
+            // of one (".mp" of ".mpg") makes an audio file video. The single "|" evaluates both
+            // matches before combining them.
             if (
-                (Regex.IsMatch(Un4seen.Bass.AddOn.Video.BassVideo.SupportedStreamExtensions.Replace("*", " "), FromFormat, RegexOptions.IgnoreCase))
-                | (Regex.IsMatch(".dat", this.FromFormat, RegexOptions.IgnoreCase))
+                (Regex.IsMatch(Un4seen.Bass.AddOn.Video.BassVideo.SupportedStreamExtensions.Replace("*", " "), " " + Regex.Escape(FromFormat) + "(;|$)", RegexOptions.IgnoreCase))
+                | (Regex.IsMatch(".dat", "^" + Regex.Escape(this.FromFormat) + "$", RegexOptions.IgnoreCase))
             )
             {
                 // IsVideo is only ever raised here. Otherwise it keeps the bool default of false.

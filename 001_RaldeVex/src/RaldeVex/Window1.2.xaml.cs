@@ -150,11 +150,12 @@ namespace RaldeVex
                 // 149.
                 _zoomEnd = _zoomStart + _WF.Position2Frames(_zoomDistance) - 1;
                 // Near the end of the track, the window is shifted back so it ends on the last
-                // frame and keeps its full length.
+                // frame and keeps its full length, or starts at the first frame when the track is
+                // shorter than the window.
                 if (_zoomEnd >= _WF.Wave.data.Length)
                 {
                     _zoomEnd = _WF.Wave.data.Length - 1;
-                    _zoomStart = _zoomEnd - _WF.Position2Frames(_zoomDistance) + 1;
+                    _zoomStart = Math.Max(0, _zoomEnd - _WF.Position2Frames(_zoomDistance) + 1);
                     _zoomStartBytes = _WF.Frame2Bytes(_zoomStart);
                 }
             }

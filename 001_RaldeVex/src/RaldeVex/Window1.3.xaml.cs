@@ -107,6 +107,7 @@ namespace RaldeVex
             }
             catch
             {
+                this.InIndexing = false;
                 base.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new Window1.DEL_AddEvent(this.AddEvent), "Error in indexing , Please Try Again");
             }
         }
@@ -169,8 +170,10 @@ namespace RaldeVex
                 // BASS_Init.
                 this.Device_ComboBox.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.Device_ComboBox_SelectionChanged);
             }
-            catch
+            catch (Exception ex)
             {
+                // First use stays on, so the device is asked for again at the next start.
+                Window1.MSGShow("Cannot init the output device : " + ex.Message);
             }
         }
         private void Mix_Delete_Mix_MouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
@@ -355,7 +358,7 @@ namespace RaldeVex
                 {
                     saveaddress = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\X Audio Converter\\XAC_Files.txt";
                     System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\X Audio Converter\\");
-                    System.IO.File.CreateText(saveaddress);
+                    System.IO.File.CreateText(saveaddress).Dispose();
                 }
                 System.Diagnostics.ProcessStartInfo sis = new System.Diagnostics.ProcessStartInfo();
                 sis.UseShellExecute = true;
@@ -487,15 +490,16 @@ namespace RaldeVex
         }
         private void Pause_Button_Click(object sender, RoutedEventArgs e)
         {
-            // Resume is only called on a thread that is exactly Suspended, and Suspend only on one
-            // that is exactly Running. In any other state only the label changes to "Resume".
-            if (this.ConvertingThread.ThreadState == System.Threading.ThreadState.Suspended)
+            // ThreadState is a set of flags, so a background, sleeping or waiting thread is still
+            // seen as suspended or running: Resume goes to a suspended thread, and Suspend to any
+            // other that has started and not ended.
+            if ((this.ConvertingThread.ThreadState & System.Threading.ThreadState.Suspended) != 0)
             {
                 this.ConvertingThread.Resume();
                 this.Pause_Button.Content = "Pause";
                 return;
             }
-            if (this.ConvertingThread.ThreadState == System.Threading.ThreadState.Running)
+            if ((this.ConvertingThread.ThreadState & (System.Threading.ThreadState.Unstarted | System.Threading.ThreadState.Stopped | System.Threading.ThreadState.Aborted)) == 0)
             {
                 this.ConvertingThread.Suspend();
             }

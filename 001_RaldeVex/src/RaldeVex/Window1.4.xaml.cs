@@ -787,14 +787,20 @@ namespace RaldeVex
             {
                 Encode_Item item;
 
-                // ".mp3pro" files are skipped, whatever their letter case. Because the try
-                // encloses the whole loop, an exception stops the paths that follow it.
+                // ".mp3pro" files are skipped, whatever their letter case. A path that throws is
+                // skipped alone, and the paths that follow it are still added.
                 foreach (string path in paths)
                 {
-                    if (!(Path.GetExtension(path).Equals(".mp3pro", StringComparison.OrdinalIgnoreCase)))
+                    try
                     {
-                        item = new Encode_Item(path, false);
-                        _EncoderItems.Add(item);
+                        if (!(Path.GetExtension(path).Equals(".mp3pro", StringComparison.OrdinalIgnoreCase)))
+                        {
+                            item = new Encode_Item(path, false);
+                            _EncoderItems.Add(item);
+                        }
+                    }
+                    catch (Exception ex)
+                    {
                     }
                 }
             }

@@ -105,6 +105,9 @@ namespace RaldeVex
             // into underscores, so it is valid in a path. Its exact shape follows the current
             // culture's date format.
             recLastFileName = DateTime.Now.ToString().Replace(" ", "_").Replace("/", "_").Replace(":", "_").ToString();
+            // The previous recorder has ended; its process handle is released before the next.
+            if (recorderprocess != null)
+                recorderprocess.Dispose();
             recorderprocess = new Process();
             recorderprocess.StartInfo.CreateNoWindow = true;
             recorderprocess.StartInfo.FileName = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + "\\Recorder.exe";
@@ -227,7 +230,7 @@ namespace RaldeVex
                 RecorderGrid_BitrateCombo.Items.Add(32);
                 RecorderGrid_BitrateCombo.Items.Add(64);
                 RecorderGrid_BitrateCombo.Items.Add(128);
-                RecorderGrid_BitrateCombo.Items.Add(196);
+                RecorderGrid_BitrateCombo.Items.Add(192);
                 RecorderGrid_BitrateCombo.Items.Add(256);
                 RecorderGrid_BitrateCombo.Items.Add(320);
                 // Index 5 is 320, the last bitrate added.
@@ -605,7 +608,10 @@ namespace RaldeVex
 
             if (string.Compare(args[0], "-unregister", true) == 0)
             {
+                // Every entry that -register writes goes.
                 FileShellExtension.Unregister("Directory", "X Audio Converter");
+                foreach (string fileType in new[] { "Drive", "wmafile", "mp3file", "oggfile", "flacfile", "faacfile", "wavfile", "wvfile", "aacfile" })
+                    FileShellExtension.Unregister(fileType, "X Audio Converter");
                 return true;
             }
             // Neither switch matched, so the caller handles the arguments.

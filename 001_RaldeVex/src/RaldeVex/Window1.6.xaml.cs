@@ -67,7 +67,7 @@ namespace RaldeVex
                 this.ENC_MP3_CBR_BITRATE.Items.Add(64);
                 this.ENC_MP3_CBR_BITRATE.Items.Add(96);
                 this.ENC_MP3_CBR_BITRATE.Items.Add(128);
-                this.ENC_MP3_CBR_BITRATE.Items.Add(196);
+                this.ENC_MP3_CBR_BITRATE.Items.Add(192);
                 this.ENC_MP3_CBR_BITRATE.Items.Add(256);
                 this.ENC_MP3_CBR_BITRATE.Items.Add(320);
 
@@ -89,7 +89,7 @@ namespace RaldeVex
                 this.ENC_MP3_VBR_MAX_BITRATE.Items.Add(32);
                 this.ENC_MP3_VBR_MAX_BITRATE.Items.Add(64);
                 this.ENC_MP3_VBR_MAX_BITRATE.Items.Add(128);
-                this.ENC_MP3_VBR_MAX_BITRATE.Items.Add(196);
+                this.ENC_MP3_VBR_MAX_BITRATE.Items.Add(192);
                 this.ENC_MP3_VBR_MAX_BITRATE.Items.Add(256);
                 this.ENC_MP3_VBR_MAX_BITRATE.Items.Add(320);
 

@@ -105,13 +105,13 @@ namespace RaldeVex {
 
                             EncodeStream = TrimStream(part, item.StartTime, item.EndTime);
                         }
+                        // ToFormat is overwritten by every block, before its start is logged.
+                        // After an item finishes, it holds the last format that was converted.
+                        item.ToFormat = Progroms.Format.mp3;
                         // BeginInvoke queues AddEvent on the window's dispatcher and returns at
                         // once, so logging never waits on the UI thread. The text is built now,
                         // from the item's values at this moment.
                         this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
-                        // ToFormat is overwritten by every block. After an item finishes, it holds
-                        // the last format that was converted.
-                        item.ToFormat = Progroms.Format.mp3;
                         EncoderLAME encoder = new EncoderLAME(EncodeStream);
 
                         // Mix output does not use ToPath or the item's name. It goes to the
@@ -183,14 +183,15 @@ namespace RaldeVex {
                         // from a file on disk.
                         encoder.InputFile = null;
                         // Started with no callback, no user data and not paused, so it consumes
-                        // samples as soon as DecodeAllData produces them.
-                        encoder.Start(null, IntPtr.Zero, false);
+                        // samples as soon as DecodeAllData produces them. An encoder that does not
+                        // start, such as one whose program is missing, fails the block.
+                        bool started = encoder.Start(null, IntPtr.Zero, false);
                         Bass.BASS_ErrorGetCode();
                         EncodeStart = true;
-                        // Any exception thrown while decoding is swallowed. The steps below still
-                        // run, so item.Encoded becomes 100, the encoder is stopped and Completed
-                        // is logged whether or not all data was read. EncodeStart is true only for
-                        // this decode window.
+                        // An exception thrown while decoding fails the block too. The steps below
+                        // still run, so the encoder is stopped; item.Encoded becomes 100 and
+                        // Completed is logged only when the block did not fail, else Failed is.
+                        // EncodeStart is true only for this decode window.
                         try {
                             // DecodeAllData reads the decode channel to its end. The encoder
                             // attached to EncodeStream receives every sample during this call.
@@ -199,15 +200,16 @@ namespace RaldeVex {
                             // below opens its own source again rather than sharing one.
                             Un4seen.Bass.Utils.DecodeAllData(EncodeStream, true);
                         }
-                        catch(Exception) {}
+                        catch(Exception) { started = false; }
                         EncodeStart = false;
-                        item.Encoded = 100;
+                        if(started)
+                            item.Encoded = 100;
                         // The encoder is stopped only after all data has been decoded, so it
                         // receives the complete stream before the output file is closed; then the
                         // sources of a mix are freed.
                         encoder.Stop();
                         FreeMixParts(tmpparts);
-                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Completed");
+                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + (started ? " ' Completed" : " ' Failed"));
                         // Only items marked as video go through BassVideo stop and free. An
                         // exception from freeing is ignored so the rest of the block still runs.
                         if(item.IsVideo) {
@@ -259,8 +261,8 @@ namespace RaldeVex {
 
                             EncodeStream = TrimStream(part, item.StartTime, item.EndTime);
                         }
-                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         item.ToFormat = Progroms.Format.wma;
+                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         EncoderWMA encoder = new EncoderWMA(EncodeStream);
                         // From WMA on, every block, mixes included, writes to ToPath under the
                         // item's name, with the encoder's default extension added.
@@ -291,20 +293,20 @@ namespace RaldeVex {
                         // WMA tags are taken from item.Path even for a mix.
                         encoder.TAGs = GetTag(item.Tag, item.Path);
                         encoder.InputFile = null;
-                        encoder.Start(null, IntPtr.Zero, false);
+                        bool started = encoder.Start(null, IntPtr.Zero, false);
                         Bass.BASS_ErrorGetCode();
                         EncodeStart = true;
                         try {
-                            // Unlike the other blocks, WMA passes false, so EncodeStream is not
-                            // freed by DecodeAllData here.
-                            Un4seen.Bass.Utils.DecodeAllData(EncodeStream, false);
+                            // As in the other blocks, DecodeAllData frees EncodeStream once read.
+                            Un4seen.Bass.Utils.DecodeAllData(EncodeStream, true);
                         }
-                        catch(Exception) {}
+                        catch(Exception) { started = false; }
                         EncodeStart = false;
-                        item.Encoded = 100;
+                        if(started)
+                            item.Encoded = 100;
                         encoder.Stop();
                         FreeMixParts(tmpparts);
-                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Completed");
+                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + (started ? " ' Completed" : " ' Failed"));
 
                         if(item.IsVideo) {
                             BassVideo.BASS_Video_Stop(EncodeStream);
@@ -351,8 +353,8 @@ namespace RaldeVex {
 
                             EncodeStream = TrimStream(part, item.StartTime, item.EndTime);
                         }
-                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         item.ToFormat = Progroms.Format.ogg;
+                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         EncoderOGG encoder = new EncoderOGG(EncodeStream);
                         encoder.OutputFile = Path.Combine(item.ToPath, item.Name) + encoder.DefaultOutputExtension;
 
@@ -378,17 +380,18 @@ namespace RaldeVex {
                         encoder.EncoderDirectory = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + "\\Encoders\\";
                         encoder.TAGs = GetTag(item.Tag, item.Path);
                         encoder.InputFile = null;
-                        encoder.Start(null, IntPtr.Zero, false);
+                        bool started = encoder.Start(null, IntPtr.Zero, false);
                         EncodeStart = true;
                         try {
                             Un4seen.Bass.Utils.DecodeAllData(EncodeStream, true);
                         }
-                        catch(Exception) {}
+                        catch(Exception) { started = false; }
                         EncodeStart = false;
-                        item.Encoded = 100;
+                        if(started)
+                            item.Encoded = 100;
                         encoder.Stop();
                         FreeMixParts(tmpparts);
-                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Completed");
+                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + (started ? " ' Completed" : " ' Failed"));
 
                         if(item.IsVideo) {
                             BassVideo.BASS_Video_Stop(EncodeStream);
@@ -435,8 +438,8 @@ namespace RaldeVex {
 
                             EncodeStream = TrimStream(part, item.StartTime, item.EndTime);
                         }
-                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         item.ToFormat = Progroms.Format.flac;
+                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         EncoderFLAC encoder = new EncoderFLAC(EncodeStream);
                         encoder.OutputFile = Path.Combine(item.ToPath, item.Name) + encoder.DefaultOutputExtension;
 
@@ -464,17 +467,18 @@ namespace RaldeVex {
                         encoder.EncoderDirectory = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + "\\Encoders\\";
                         encoder.TAGs = GetTag(item.Tag, item.Path);
                         encoder.InputFile = null;
-                        encoder.Start(null, IntPtr.Zero, false);
+                        bool started = encoder.Start(null, IntPtr.Zero, false);
                         EncodeStart = true;
                         try {
                             Un4seen.Bass.Utils.DecodeAllData(EncodeStream, true);
                         }
-                        catch(Exception) {}
+                        catch(Exception) { started = false; }
                         EncodeStart = false;
-                        item.Encoded = 100;
+                        if(started)
+                            item.Encoded = 100;
                         encoder.Stop();
                         FreeMixParts(tmpparts);
-                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Completed");
+                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + (started ? " ' Completed" : " ' Failed"));
                         if(item.IsVideo) {
                             BassVideo.BASS_Video_Stop(EncodeStream);
                             try {
@@ -520,8 +524,8 @@ namespace RaldeVex {
 
                             EncodeStream = TrimStream(part, item.StartTime, item.EndTime);
                         }
-                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         item.ToFormat = Progroms.Format.aacplus;
+                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         EncoderWinampAACplus encoder = new EncoderWinampAACplus(EncodeStream);
                         encoder.OutputFile = Path.Combine(item.ToPath, item.Name) + encoder.DefaultOutputExtension;
 
@@ -543,18 +547,19 @@ namespace RaldeVex {
                         encoder.EncoderDirectory = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + "\\Encoders\\";
                         encoder.TAGs = GetTag(item.Tag, item.Path);
                         encoder.InputFile = null;
-                        encoder.Start(null, IntPtr.Zero, false);
+                        bool started = encoder.Start(null, IntPtr.Zero, false);
                         EncodeStart = true;
                         try {
                             Un4seen.Bass.Utils.DecodeAllData(EncodeStream, true);
                         }
-                        catch(Exception) {}
+                        catch(Exception) { started = false; }
                         EncodeStart = false;
 
-                        item.Encoded = 100;
+                        if(started)
+                            item.Encoded = 100;
                         encoder.Stop();
                         FreeMixParts(tmpparts);
-                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Completed");
+                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + (started ? " ' Completed" : " ' Failed"));
                         if(item.IsVideo) {
                             BassVideo.BASS_Video_Stop(EncodeStream);
                             try {
@@ -600,8 +605,8 @@ namespace RaldeVex {
 
                             EncodeStream = TrimStream(part, item.StartTime, item.EndTime);
                         }
-                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         item.ToFormat = Progroms.Format.faac;
+                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         EncoderFAAC encoder = new EncoderFAAC(EncodeStream);
                         encoder.OutputFile = Path.Combine(item.ToPath, item.Name) + encoder.DefaultOutputExtension;
 
@@ -630,17 +635,18 @@ namespace RaldeVex {
                         encoder.EncoderDirectory = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + "\\Encoders\\";
                         encoder.TAGs = GetTag(item.Tag, item.Path);
                         encoder.InputFile = null;
-                        encoder.Start(null, IntPtr.Zero, false);
+                        bool started = encoder.Start(null, IntPtr.Zero, false);
                         EncodeStart = true;
                         try {
                             Un4seen.Bass.Utils.DecodeAllData(EncodeStream, true);
                         }
-                        catch(Exception) {}
+                        catch(Exception) { started = false; }
                         EncodeStart = false;
-                        item.Encoded = 100;
+                        if(started)
+                            item.Encoded = 100;
                         encoder.Stop();
                         FreeMixParts(tmpparts);
-                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Completed");
+                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + (started ? " ' Completed" : " ' Failed"));
                         if(item.IsVideo) {
                             BassVideo.BASS_Video_Stop(EncodeStream);
                             try {
@@ -686,8 +692,8 @@ namespace RaldeVex {
 
                             EncodeStream = TrimStream(part, item.StartTime, item.EndTime);
                         }
-                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         item.ToFormat = Progroms.Format.mpc;
+                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         EncoderMPC encoder = new EncoderMPC(EncodeStream);
                         encoder.OutputFile = Path.Combine(item.ToPath, item.Name) + encoder.DefaultOutputExtension;
 
@@ -711,17 +717,18 @@ namespace RaldeVex {
                         encoder.EncoderDirectory = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + "\\Encoders\\";
                         encoder.TAGs = GetTag(item.Tag, item.Path);
                         encoder.InputFile = null;
-                        encoder.Start(null, IntPtr.Zero, false);
+                        bool started = encoder.Start(null, IntPtr.Zero, false);
                         EncodeStart = true;
                         try {
                             Un4seen.Bass.Utils.DecodeAllData(EncodeStream, true);
                         }
-                        catch(Exception) {}
+                        catch(Exception) { started = false; }
                         EncodeStart = false;
-                        item.Encoded = 100;
+                        if(started)
+                            item.Encoded = 100;
                         encoder.Stop();
                         FreeMixParts(tmpparts);
-                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Completed");
+                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + (started ? " ' Completed" : " ' Failed"));
                         if(item.IsVideo) {
                             BassVideo.BASS_Video_Stop(EncodeStream);
                             try {
@@ -763,12 +770,12 @@ namespace RaldeVex {
                             item.IsVideo = true;
                         }
                         else {
-                            // The MP2 block opens the whole file and does not apply StartTime or
-                            // EndTime.
-                            EncodeStream = Bass.BASS_StreamCreateFile(item.Path, 0, 0, BASSFlag.BASS_STREAM_DECODE);
+                            part = Bass.BASS_StreamCreateFile(item.Path, 0, 0, BASSFlag.BASS_STREAM_DECODE);
+
+                            EncodeStream = TrimStream(part, item.StartTime, item.EndTime);
                         }
-                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         item.ToFormat = Progroms.Format.mp2;
+                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         EncoderTwoLAME encoder = new EncoderTwoLAME(EncodeStream);
                         encoder.OutputFile = Path.Combine(item.ToPath, item.Name) + encoder.DefaultOutputExtension;
 
@@ -804,17 +811,18 @@ namespace RaldeVex {
                         encoder.EncoderDirectory = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + "\\Encoders\\";
                         encoder.TAGs = GetTag(item.Tag, item.Path);
                         encoder.InputFile = null;
-                        encoder.Start(null, IntPtr.Zero, false);
+                        bool started = encoder.Start(null, IntPtr.Zero, false);
                         EncodeStart = true;
                         try {
                             Un4seen.Bass.Utils.DecodeAllData(EncodeStream, true);
                         }
-                        catch(Exception) {}
+                        catch(Exception) { started = false; }
                         EncodeStart = false;
-                        item.Encoded = 100;
+                        if(started)
+                            item.Encoded = 100;
                         encoder.Stop();
                         FreeMixParts(tmpparts);
-                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Completed");
+                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + (started ? " ' Completed" : " ' Failed"));
                         if(item.IsVideo) {
                             BassVideo.BASS_Video_Stop(EncodeStream);
                             try {
@@ -860,8 +868,8 @@ namespace RaldeVex {
 
                             EncodeStream = TrimStream(part, item.StartTime, item.EndTime);
                         }
-                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         item.ToFormat = Progroms.Format.wav;
+                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         // The WAV encoder receives no simple or advanced settings. Output format
                         // follows EncodeStream.
                         EncoderWAV encoder = new EncoderWAV(EncodeStream);
@@ -869,17 +877,28 @@ namespace RaldeVex {
                         encoder.EncoderDirectory = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + "\\Encoders\\";
                         encoder.TAGs = GetTag(item.Tag, item.Path);
                         encoder.InputFile = null;
-                        encoder.Start(null, IntPtr.Zero, false);
+                        bool started = encoder.Start(null, IntPtr.Zero, false);
                         EncodeStart = true;
                         try {
                             Un4seen.Bass.Utils.DecodeAllData(EncodeStream, true);
                         }
-                        catch(Exception) {}
+                        catch(Exception) { started = false; }
                         EncodeStart = false;
-                        item.Encoded = 100;
+                        if(started)
+                            item.Encoded = 100;
                         encoder.Stop();
                         FreeMixParts(tmpparts);
-                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Completed");
+                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + (started ? " ' Completed" : " ' Failed"));
+
+                        if(item.IsVideo) {
+                            BassVideo.BASS_Video_Stop(EncodeStream);
+                            try {
+                                BassVideo.BASS_Video_StreamFree(EncodeStream);
+                            }
+                            catch(Exception) {}
+                        }
+                        VideoInConvert = false;
+                        encoder.Dispose();
                     }
                     //**************** WAVPACK **************
                     if(item.OK_WV) {
@@ -916,8 +935,8 @@ namespace RaldeVex {
 
                             EncodeStream = TrimStream(part, item.StartTime, item.EndTime);
                         }
-                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         item.ToFormat = Progroms.Format.wv;
+                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         EncoderWavPack encoder = new EncoderWavPack(EncodeStream);
                         encoder.OutputFile = Path.Combine(item.ToPath, item.Name) + encoder.DefaultOutputExtension;
 
@@ -950,17 +969,18 @@ namespace RaldeVex {
                         // The WavPack block sets no tags.
                         encoder.EncoderDirectory = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + "\\Encoders\\";
                         encoder.InputFile = null;
-                        encoder.Start(null, IntPtr.Zero, false);
+                        bool started = encoder.Start(null, IntPtr.Zero, false);
                         EncodeStart = true;
                         try {
                             Un4seen.Bass.Utils.DecodeAllData(EncodeStream, true);
                         }
-                        catch(Exception) {}
+                        catch(Exception) { started = false; }
                         EncodeStart = false;
-                        item.Encoded = 100;
+                        if(started)
+                            item.Encoded = 100;
                         encoder.Stop();
                         FreeMixParts(tmpparts);
-                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Completed");
+                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + (started ? " ' Completed" : " ' Failed"));
                         if(item.IsVideo) {
                             BassVideo.BASS_Video_Stop(EncodeStream);
                             try {
@@ -1006,8 +1026,8 @@ namespace RaldeVex {
 
                             EncodeStream = TrimStream(part, item.StartTime, item.EndTime);
                         }
-                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         item.ToFormat = Progroms.Format.neroaac;
+                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Started");
                         EncoderNeroAAC encoder = new EncoderNeroAAC(EncodeStream);
 
                         // Only Nero output gets "Nero" appended to the item name, so an item named
@@ -1039,17 +1059,18 @@ namespace RaldeVex {
                         encoder.EncoderDirectory = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + "\\Encoders\\";
                         encoder.TAGs = GetTag(item.Tag, item.Path);
                         encoder.InputFile = null;
-                        encoder.Start(null, IntPtr.Zero, false);
+                        bool started = encoder.Start(null, IntPtr.Zero, false);
                         EncodeStart = true;
                         try {
                             Un4seen.Bass.Utils.DecodeAllData(EncodeStream, true);
                         }
-                        catch(Exception) {}
+                        catch(Exception) { started = false; }
                         EncodeStart = false;
-                        item.Encoded = 100;
+                        if(started)
+                            item.Encoded = 100;
                         encoder.Stop();
                         FreeMixParts(tmpparts);
-                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + " ' Completed");
+                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new DEL_AddEvent(AddEvent), "Converting File '" + item.Name + " ' With format ' " + item.FromFormat + " 'To Fromat ' " + item.ToFormat + (started ? " ' Completed" : " ' Failed"));
                         if(item.IsVideo) {
                             BassVideo.BASS_Video_Stop(EncodeStream);
                             try {

@@ -424,12 +424,12 @@ namespace RaldeVex
 				return;
 			}
 
-			// a left click on the top part of the waveform only reads the byte position
+			// a left click on the top part of the waveform moves playback to that point
 			if (!mousebelow && e.ChangedButton == MouseButton.Left)
 			{
 				// 500 must match the bitmap width used in DrawWave, or X maps to the wrong byte
 				// position.
-				_WF.GetBytePositionFromX((int)e.GetPosition(waveimagecontrol).X, 500, _zoomStart, _zoomEnd);
+				Bass.BASS_ChannelSetPosition(handle, _WF.GetBytePositionFromX((int)e.GetPosition(waveimagecontrol).X, 500, _zoomStart, _zoomEnd));
 				return;
 			}
 
