@@ -29,19 +29,26 @@ namespace FirstInstaller
                 RegistryKey localKey = Registry.LocalMachine.OpenSubKey("Software", true);
                 RegistryKey key2;
                 // The path is written only when the product key does not exist yet, so rerunning
-                // with another tool path leaves the first one in place.
-                if (localKey.OpenSubKey("X Audio Converter") == null)
+                // with another tool path leaves the first one in place. Each key opened is closed
+                // once used.
+                RegistryKey product = localKey.OpenSubKey("X Audio Converter");
+                if (product == null)
                 {
                     key2 = localKey.CreateSubKey("X Audio Converter");
                     RegistryKey key = key2.CreateSubKey("Register");
                     key.SetValue("Path", path);
+                    key.Close();
+                    key2.Close();
                 }
+                else
+                    product.Close();
+                localKey.Close();
                 string cac = System.Environment.GetFolderPath( Environment.SpecialFolder.CommonApplicationData) + @"\X Audio Converter\XAC_Files.txt";
                 if (!File.Exists(cac))
                 {
                     cac = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\X Audio Converter\XAC_Files.txt";
                     System.IO.Directory.CreateDirectory( System.Environment.GetFolderPath( Environment.SpecialFolder.CommonApplicationData) + @"\X Audio Converter\");
-                    File.CreateText(cac);
+                    File.CreateText(cac).Dispose();
                 }
 
                 // Install windows service
@@ -66,8 +73,10 @@ namespace FirstInstaller
                     // started.
                     proc.WaitForExit();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    // The service is not installed; setup goes on with the menu entries.
+                    Console.WriteLine("Cannot install the watcher service: " + ex.Message);
                 }
                 // Failures here are swallowed, so an uninstalled or already running service does
                 // not stop the menu entries from being added.

@@ -61,8 +61,10 @@ namespace UnInstaller
                     myprocess = Process.Start(ProcessInfo);
                     myprocess.WaitForExit();
                 }
-                catch (Exception)
-                { }
+                catch (Exception ex)
+                {
+                    Console.WriteLine("Cannot remove the watcher service: " + ex.Message);
+                }
             }
             catch (Exception)
             { }
