@@ -4,7 +4,7 @@ namespace RaldeVex
 {
     /// <summary>
     /// What the markup compiler would generate for Window1.xaml beside the Connect of
-    /// Window1.7.xaml.cs: the named elements, loading the compiled view, and the events of the
+    /// Window1.Connect.cs: the named elements, loading the compiled view, and the events of the
     /// list item templates.
     /// </summary>
     public partial class Window1
