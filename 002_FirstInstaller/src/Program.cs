@@ -27,48 +27,47 @@ namespace FirstInstaller
                 // Opening HKLM\Software for writing needs elevation, and without it the outer
                 // catch only prints the message and the service and menus are not set up.
                 RegistryKey localKey = Registry.LocalMachine.OpenSubKey("Software", true);
-                RegistryKey key2;
+                RegistryKey productKey;
                 // The path is written only when the product key does not exist yet, so rerunning
                 // with another tool path leaves the first one in place. Each key opened is closed
                 // once used.
                 RegistryKey product = localKey.OpenSubKey("X Audio Converter");
                 if (product == null)
                 {
-                    key2 = localKey.CreateSubKey("X Audio Converter");
-                    RegistryKey key = key2.CreateSubKey("Register");
-                    key.SetValue("Path", path);
-                    key.Close();
-                    key2.Close();
+                    productKey = localKey.CreateSubKey("X Audio Converter");
+                    RegistryKey registerKey = productKey.CreateSubKey("Register");
+                    registerKey.SetValue("Path", path);
+                    registerKey.Close();
+                    productKey.Close();
                 }
                 else
                     product.Close();
                 localKey.Close();
-                string cac = System.Environment.GetFolderPath( Environment.SpecialFolder.CommonApplicationData) + @"\X Audio Converter\XAC_Files.txt";
-                if (!File.Exists(cac))
+                string listFile = System.Environment.GetFolderPath( Environment.SpecialFolder.CommonApplicationData) + @"\X Audio Converter\XAC_Files.txt";
+                if (!File.Exists(listFile))
                 {
-                    cac = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\X Audio Converter\XAC_Files.txt";
                     System.IO.Directory.CreateDirectory( System.Environment.GetFolderPath( Environment.SpecialFolder.CommonApplicationData) + @"\X Audio Converter\");
-                    File.CreateText(cac).Dispose();
+                    File.CreateText(listFile).Dispose();
                 }
 
                 // Install windows service
 
                 try
                 {
-                    ProcessStartInfo pr = new ProcessStartInfo();
-                    pr.UseShellExecute = true;
-                    pr.WorkingDirectory = System.Environment.CurrentDirectory;
+                    ProcessStartInfo installInfo = new ProcessStartInfo();
+                    installInfo.UseShellExecute = true;
+                    installInfo.WorkingDirectory = System.Environment.CurrentDirectory;
                     // installutil.exe is expected in a FirstInstaller folder next to the tool.
-                    pr.FileName = Path.Combine(Path.GetDirectoryName(path), "FirstInstaller") + @"\installutil.exe";
-                    String serv = System.IO.Path.GetDirectoryName(path) + @"\WatcherService.exe";
+                    installInfo.FileName = Path.Combine(Path.GetDirectoryName(path), "FirstInstaller") + @"\installutil.exe";
+                    String servicePath = System.IO.Path.GetDirectoryName(path) + @"\WatcherService.exe";
                     // Code point 34 is a double quote, so the service path is passed as one quoted
                     // argument.
-                    pr.Arguments = char.ConvertFromUtf32(34) + serv + char.ConvertFromUtf32(34);
-                    Console.WriteLine(serv);
+                    installInfo.Arguments = char.ConvertFromUtf32(34) + servicePath + char.ConvertFromUtf32(34);
+                    Console.WriteLine(servicePath);
                     Console.WriteLine(path);
-                    pr.WindowStyle = ProcessWindowStyle.Hidden;
-                    pr.Verb = "runas";
-                    var proc = System.Diagnostics.Process.Start(pr);
+                    installInfo.WindowStyle = ProcessWindowStyle.Hidden;
+                    installInfo.Verb = "runas";
+                    var proc = System.Diagnostics.Process.Start(installInfo);
                     // Waiting for installutil to finish lets the service exist before it is
                     // started.
                     proc.WaitForExit();

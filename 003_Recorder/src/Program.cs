@@ -24,7 +24,7 @@ namespace Recorder
         {
             BassNet.Registration("registration@example.com", "YOUR_REGISTRATION_KEY");
             Bass.BASS_RecordInit(device);
-            _myRecProc = new RECORDPROC(MyRecoring);
+            _myRecProc = new RECORDPROC(MyRecording);
             try
             {
                 Bass.BASS_RecordSetInput(input, BASSInput.BASS_INPUT_ON, vol);
@@ -92,7 +92,7 @@ namespace Recorder
             Bass.BASS_RecordFree();
         }
 
-        private static bool MyRecoring(int handle, IntPtr buffer, int length, IntPtr user)
+        private static bool MyRecording(int handle, IntPtr buffer, int length, IntPtr user)
         {
             // Returning true keeps the recording running.
             return true;

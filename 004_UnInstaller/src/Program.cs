@@ -45,9 +45,7 @@ namespace UnInstaller
                 /////////////////////////////remove service///////////////////////////////////////////////////
                 try
                 {
-                    ProcessStartInfo ProcessInfo = null;
-                    Process myprocess = null;
-                    ProcessInfo = new ProcessStartInfo();
+                    ProcessStartInfo ProcessInfo = new ProcessStartInfo();
                     ProcessInfo.UseShellExecute = true;
                     ProcessInfo.WorkingDirectory = Environment.CurrentDirectory;
                     ProcessInfo.FileName = Path.GetDirectoryName(Application.ExecutablePath) + "\\FirstInstaller\\InstallUtil.exe";
@@ -58,7 +56,7 @@ namespace UnInstaller
                     Console.WriteLine(destexe);
                     Console.WriteLine(ProcessInfo.FileName);
                     ProcessInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                    myprocess = Process.Start(ProcessInfo);
+                    Process myprocess = Process.Start(ProcessInfo);
                     myprocess.WaitForExit();
                 }
                 catch (Exception ex)

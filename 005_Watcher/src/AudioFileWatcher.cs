@@ -12,15 +12,15 @@ namespace Watcher
     public class AudioFileWatcher
     {
         public static string savepath;
-        private static StringBuilder FSW_FORREAD;
+        private static StringBuilder ListBuffer;
         private static StringBuilder RefreshBuilder=new StringBuilder();
-        private static FileSystemWatcher FileS_Watcher;
+        private static FileSystemWatcher FileWatcher;
         // Every watcher set up, so that Stop, or a new Start, can dispose of them.
         private static readonly List<FileSystemWatcher> Watchers = new List<FileSystemWatcher>();
         // Handlers of several watchers run at once on pool threads; they read and write the list
-        // and share FSW_FORREAD, so one at a time.
+        // and share ListBuffer, so one at a time.
         private static readonly object ListLock = new object();
-        private static Thread _Thread;
+        private static Thread SetupThread;
         public AudioFileWatcher() 
         {
             try
@@ -53,9 +53,9 @@ namespace Watcher
                 Stop();
                 // Watchers are set up on a background thread, so Start returns at once and the
                 // thread does not keep the process alive.
-                _Thread = new Thread(new ThreadStart(InitFileSystemWatcher));
-                _Thread.IsBackground = true;
-                _Thread.Start();
+                SetupThread = new Thread(new ThreadStart(InitFileSystemWatcher));
+                SetupThread.IsBackground = true;
+                SetupThread.Start();
             }
             catch (Exception)
             {
@@ -65,7 +65,7 @@ namespace Watcher
         {
             try
             {
-                _Thread.Abort();
+                SetupThread.Abort();
             }
             catch (Exception)
             {
@@ -93,28 +93,28 @@ namespace Watcher
         {
             try
             {
-                 FSW_FORREAD = new StringBuilder();
-                foreach (DriveInfo drives in DriveInfo.GetDrives())
+                 ListBuffer = new StringBuilder();
+                foreach (DriveInfo drive in DriveInfo.GetDrives())
                 {
-                    if (drives.DriveType == DriveType.Fixed)
+                    if (drive.DriveType == DriveType.Fixed)
                     {
                         try
                         {
                             // One watcher per fixed drive, rooted at the drive and including
                             // subfolders, so the whole drive is covered. DirectoryName in the
                             // filter is what makes folder renames arrive.
-                            FileS_Watcher = new FileSystemWatcher();
+                            FileWatcher = new FileSystemWatcher();
                             lock (Watchers)
-                                Watchers.Add(FileS_Watcher);
-                            FileS_Watcher.Path = drives.RootDirectory.Name;
-                            FileS_Watcher.NotifyFilter = NotifyFilters.FileName | NotifyFilters.DirectoryName | NotifyFilters.LastWrite | NotifyFilters.LastAccess;
-                            FileS_Watcher.IncludeSubdirectories = true;
-                            FileS_Watcher.Changed += new FileSystemEventHandler(FileS_Watcher_Changed);
-                            FileS_Watcher.Created += new FileSystemEventHandler(FileS_Watcher_Changed);
-                            FileS_Watcher.Deleted += new FileSystemEventHandler(FileS_Watcher_Changed);
-                            FileS_Watcher.Renamed += new RenamedEventHandler(FileS_Watcher_Renamed);
-                            FileS_Watcher.Filter = "*.*";
-                            FileS_Watcher.EnableRaisingEvents = true;
+                                Watchers.Add(FileWatcher);
+                            FileWatcher.Path = drive.RootDirectory.Name;
+                            FileWatcher.NotifyFilter = NotifyFilters.FileName | NotifyFilters.DirectoryName | NotifyFilters.LastWrite | NotifyFilters.LastAccess;
+                            FileWatcher.IncludeSubdirectories = true;
+                            FileWatcher.Changed += new FileSystemEventHandler(FileWatcher_Changed);
+                            FileWatcher.Created += new FileSystemEventHandler(FileWatcher_Changed);
+                            FileWatcher.Deleted += new FileSystemEventHandler(FileWatcher_Changed);
+                            FileWatcher.Renamed += new RenamedEventHandler(FileWatcher_Renamed);
+                            FileWatcher.Filter = "*.*";
+                            FileWatcher.EnableRaisingEvents = true;
                         }
                         catch (Exception)
                         {
@@ -127,7 +127,7 @@ namespace Watcher
             }
         }
 
-        private static void FileS_Watcher_Renamed(object sender, RenamedEventArgs e)
+        private static void FileWatcher_Renamed(object sender, RenamedEventArgs e)
         {
             lock (ListLock)
             {
@@ -140,16 +140,16 @@ namespace Watcher
                         // files when the old or the new extension is supported.
                         if (Directory.Exists(e.FullPath))
                         {
-                            FSW_FORREAD.Append(File.ReadAllText(savepath));
+                            ListBuffer.Append(File.ReadAllText(savepath));
                             // The old path is matched with the separator after it, so every listed
                             // file beneath the renamed folder moves with it, and a sibling folder
                             // whose name merely starts with the old name keeps its entries.
-                            FSW_FORREAD.Replace(e.OldFullPath + Path.DirectorySeparatorChar, e.FullPath + Path.DirectorySeparatorChar);
-                            File.WriteAllText(savepath, FSW_FORREAD.ToString());
+                            ListBuffer.Replace(e.OldFullPath + Path.DirectorySeparatorChar, e.FullPath + Path.DirectorySeparatorChar);
+                            File.WriteAllText(savepath, ListBuffer.ToString());
                         }
                         else if (SupportFormat(Path.GetExtension(e.FullPath)) | SupportFormat(Path.GetExtension(e.OldFullPath)))
                         {
-                            FSW_FORREAD.Append(File.ReadAllText(savepath));
+                            ListBuffer.Append(File.ReadAllText(savepath));
                             // A file renamed to a media extension, such as a finished download, was
                             // not listed and is added, unless it took the place of a listed file; a
                             // media file renamed to another extension leaves the list; otherwise
@@ -157,13 +157,13 @@ namespace Watcher
                             if (!SupportFormat(Path.GetExtension(e.OldFullPath)))
                             {
                                 if (Array.IndexOf(File.ReadAllLines(savepath), e.FullPath) < 0)
-                                    FSW_FORREAD.AppendLine(e.FullPath);
+                                    ListBuffer.AppendLine(e.FullPath);
                             }
                             else if (!SupportFormat(Path.GetExtension(e.FullPath)))
-                                FSW_FORREAD.Replace(e.OldFullPath + Environment.NewLine, "");
+                                ListBuffer.Replace(e.OldFullPath + Environment.NewLine, "");
                             else
-                                FSW_FORREAD.Replace(e.OldFullPath + Environment.NewLine, e.FullPath + Environment.NewLine);
-                            File.WriteAllText(savepath, FSW_FORREAD.ToString());
+                                ListBuffer.Replace(e.OldFullPath + Environment.NewLine, e.FullPath + Environment.NewLine);
+                            File.WriteAllText(savepath, ListBuffer.ToString());
                         }
 
                     }
@@ -173,15 +173,15 @@ namespace Watcher
                 }
                 finally
                 {
-                    // FSW_FORREAD is shared by all handlers and must be empty when the next event
+                    // ListBuffer is shared by all handlers and must be empty when the next event
                     // starts, so it is cleared after each event, whether the list was written or
                     // not.
-                    FSW_FORREAD.Remove(0, FSW_FORREAD.Length);
+                    ListBuffer.Remove(0, ListBuffer.Length);
                 }
             }
         }
 
-        private static void FileS_Watcher_Changed(object sender, FileSystemEventArgs e)
+        private static void FileWatcher_Changed(object sender, FileSystemEventArgs e)
         {
             lock (ListLock)
             {
@@ -194,19 +194,19 @@ namespace Watcher
 
                         if (e.ChangeType == WatcherChangeTypes.Created)
                         {
-                            FSW_FORREAD.AppendLine(File.ReadAllText(savepath));
-                            if (FSW_FORREAD.ToString() == "")
+                            ListBuffer.AppendLine(File.ReadAllText(savepath));
+                            if (ListBuffer.ToString() == "")
                             {
                                 File.WriteAllText(savepath, e.FullPath);
                             }
                             else
                             {
-                                FSW_FORREAD.Remove(0, FSW_FORREAD.Length);
-                                FSW_FORREAD.Append(File.ReadAllText(savepath));
+                                ListBuffer.Remove(0, ListBuffer.Length);
+                                ListBuffer.Append(File.ReadAllText(savepath));
                                 // Each new path is appended on its own line after the existing
                                 // contents.
-                                FSW_FORREAD.AppendLine(e.FullPath);
-                                File.WriteAllText(savepath, FSW_FORREAD.ToString());
+                                ListBuffer.AppendLine(e.FullPath);
+                                File.WriteAllText(savepath, ListBuffer.ToString());
                             }
                         }
 
@@ -223,12 +223,12 @@ namespace Watcher
                         {
                             if (line != e.FullPath && !line.StartsWith(e.FullPath + Path.DirectorySeparatorChar, StringComparison.Ordinal))
                             {
-                                FSW_FORREAD.AppendLine(line);
+                                ListBuffer.AppendLine(line);
                                 kept++;
                             }
                         }
                         if (kept < lines.Length)
-                            File.WriteAllText(savepath, FSW_FORREAD.ToString());
+                            File.WriteAllText(savepath, ListBuffer.ToString());
                     }
                 }
                 catch (Exception)
@@ -236,7 +236,7 @@ namespace Watcher
                 }
                 finally
                 {
-                    FSW_FORREAD.Remove(0, FSW_FORREAD.Length);
+                    ListBuffer.Remove(0, ListBuffer.Length);
                 }
             }
         }
@@ -311,44 +311,44 @@ namespace Watcher
         {
             try
             {
-                string rs = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\X Audio Converter\\XAC_Files.txt";
-                if (!File.Exists(rs))
+                string listPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\X Audio Converter\\XAC_Files.txt";
+                if (!File.Exists(listPath))
                 {
                     Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\X Audio Converter\\");
-                    File.CreateText(rs).Dispose();
+                    File.CreateText(listPath).Dispose();
                 }
                 // The list is emptied before the scan, so the builder below starts from an empty
                 // file and the result holds only what this scan finds.
-                File.WriteAllText(rs, "");
+                File.WriteAllText(listPath, "");
 
-                RefreshBuilder.Append(File.ReadAllText(rs));
+                RefreshBuilder.Append(File.ReadAllText(listPath));
 
-                foreach (DriveInfo drives in DriveInfo.GetDrives())
+                foreach (DriveInfo drive in DriveInfo.GetDrives())
                 {
-                    if (drives.DriveType == DriveType.Fixed)
+                    if (drive.DriveType == DriveType.Fixed)
                     {
-                        var dirs = new System.IO.DirectoryInfo(drives.Name);
+                        var root = new System.IO.DirectoryInfo(drive.Name);
                         // Only folders directly under each root are searched, each one
                         // recursively, so media files lying in the drive root itself are never
                         // listed.
-                        var rs1 = dirs.GetDirectories("*", System.IO.SearchOption.TopDirectoryOnly);
-                        foreach (var item in rs1)
+                        var topFolders = root.GetDirectories("*", System.IO.SearchOption.TopDirectoryOnly);
+                        foreach (var topFolder in topFolders)
                         {
                             // Each folder is read on its own, so a folder that cannot be read,
                             // such as one denied to this account, skips only itself and what lies
                             // beneath it; the rest of the top-level folder is still scanned.
                             var folders = new Stack<DirectoryInfo>();
-                            folders.Push(item);
+                            folders.Push(topFolder);
                             while (folders.Count > 0)
                             {
                                 var folder = folders.Pop();
                                 try
                                 {
-                                    foreach (var item1 in folder.GetFiles())
+                                    foreach (var file in folder.GetFiles())
                                     {
-                                        if (SupportFormat(Path.GetExtension(item1.FullName)))
+                                        if (SupportFormat(Path.GetExtension(file.FullName)))
                                         {
-                                            RefreshBuilder.AppendLine(item1.FullName);
+                                            RefreshBuilder.AppendLine(file.FullName);
                                         }
                                     }
                                     foreach (var sub in folder.GetDirectories())
@@ -367,7 +367,7 @@ namespace Watcher
 
 
                 }
-                File.WriteAllText(rs, RefreshBuilder.ToString());
+                File.WriteAllText(listPath, RefreshBuilder.ToString());
             }
             catch (Exception)
             {
