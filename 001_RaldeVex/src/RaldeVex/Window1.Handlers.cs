@@ -129,22 +129,19 @@ namespace RaldeVex
         /// </summary>
         private void Converting_Listbox_Drop(object sender, System.Windows.DragEventArgs e)
         {
-            Encode_Item temp = null;
             if (e.Data.GetDataPresent(System.Windows.Forms.DataFormats.FileDrop))
             {
                 string[] names = (string[])e.Data.GetData(System.Windows.Forms.DataFormats.FileDrop);
-                string[] array = names;
-                for (int i = 0; i < array.Length; i++)
+                for (int i = 0; i < names.Length; i++)
                 {
-                    string fileName = array[i];
+                    string fileName = names[i];
                     if (System.IO.Directory.Exists(fileName))
                     {
                         this.OnSelectFolder(fileName, this._IncludeSubDirecWhenStart);
                     }
                     else if (System.IO.File.Exists(fileName) && this.SupportFormat(System.IO.Path.GetExtension(fileName)))
                     {
-                        temp = new Encode_Item(fileName, false);
-                        this._EncoderItems.Add(temp);
+                        this._EncoderItems.Add(new Encode_Item(fileName, false));
                     }
                 }
             }
@@ -331,57 +328,56 @@ namespace RaldeVex
         {
             try
             {
-                Microsoft.Win32.RegistryKey lochine = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software", true);
+                Microsoft.Win32.RegistryKey software = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software", true);
                 // On first registration the executable path is stored under Software\...\Register.
                 // OnLoad later compares the running path against that value.
-                if (lochine.OpenSubKey("X Audio Converter") == null)
+                if (software.OpenSubKey("X Audio Converter") == null)
                 {
-                    Microsoft.Win32.RegistryKey newrk = lochine.CreateSubKey("X Audio Converter");
-                    Microsoft.Win32.RegistryKey newr1 = newrk.CreateSubKey("Register");
-                    newr1.SetValue("Path", path);
+                    Microsoft.Win32.RegistryKey product = software.CreateSubKey("X Audio Converter");
+                    Microsoft.Win32.RegistryKey register = product.CreateSubKey("Register");
+                    register.SetValue("Path", path);
                 }
                 else
                 {
-                    Microsoft.Win32.RegistryKey newrk = lochine.OpenSubKey("X Audio Converter");
-                    Microsoft.Win32.RegistryKey newr1 = newrk.OpenSubKey("Register");
-                    string s = (string)newr1.GetValue("Path");
+                    Microsoft.Win32.RegistryKey product = software.OpenSubKey("X Audio Converter");
+                    Microsoft.Win32.RegistryKey register = product.OpenSubKey("Register");
+                    string registeredPath = (string)register.GetValue("Path");
                     // A stored path that differs from the running executable, or a missing
                     // Converter.exe.config, only shows "Error". Setup then carries on.
-                    if (s != System.Windows.Forms.Application.ExecutablePath | !System.IO.File.Exists(System.IO.Path.GetDirectoryName(path) + "\\Converter.exe.config"))
+                    if (registeredPath != System.Windows.Forms.Application.ExecutablePath | !System.IO.File.Exists(System.IO.Path.GetDirectoryName(path) + "\\Converter.exe.config"))
                     {
                         Window1.MSGShow("Error");
                     }
                 }
-                string saveaddress = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\X Audio Converter\\XAC_Files.txt";
+                string listFile = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\X Audio Converter\\XAC_Files.txt";
                 // The data file is created empty only when absent, so an existing one is kept.
-                if (!System.IO.File.Exists(saveaddress))
+                if (!System.IO.File.Exists(listFile))
                 {
-                    saveaddress = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\X Audio Converter\\XAC_Files.txt";
                     System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\X Audio Converter\\");
-                    System.IO.File.CreateText(saveaddress).Dispose();
+                    System.IO.File.CreateText(listFile).Dispose();
                 }
-                System.Diagnostics.ProcessStartInfo sis = new System.Diagnostics.ProcessStartInfo();
-                sis.UseShellExecute = true;
-                sis.WorkingDirectory = Environment.CurrentDirectory;
-                sis.FileName = System.IO.Path.GetDirectoryName(path) + "\\FirstInstaller\\InstallUtil.exe";
-                string s2 = System.IO.Path.GetDirectoryName(path) + "\\WatcherService.exe";
+                System.Diagnostics.ProcessStartInfo installInfo = new System.Diagnostics.ProcessStartInfo();
+                installInfo.UseShellExecute = true;
+                installInfo.WorkingDirectory = Environment.CurrentDirectory;
+                installInfo.FileName = System.IO.Path.GetDirectoryName(path) + "\\FirstInstaller\\InstallUtil.exe";
+                string servicePath = System.IO.Path.GetDirectoryName(path) + "\\WatcherService.exe";
                 // Character 34 is a double quote. It keeps a service path that contains spaces as
                 // a single InstallUtil argument.
-                sis.Arguments = char.ConvertFromUtf32(34) + s2 + char.ConvertFromUtf32(34);
-                sis.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
-                System.Diagnostics.Process pro = System.Diagnostics.Process.Start(sis);
+                installInfo.Arguments = char.ConvertFromUtf32(34) + servicePath + char.ConvertFromUtf32(34);
+                installInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
+                System.Diagnostics.Process installProcess = System.Diagnostics.Process.Start(installInfo);
                 // The service must be installed before the ServiceController below can find and
                 // start it.
-                pro.WaitForExit();
+                installProcess.WaitForExit();
                 // Starting fails if the service is already running or is not installed. Either
                 // failure is ignored so the menu registration still runs.
                 try
                 {
-                    System.ServiceProcess.ServiceController sc = new System.ServiceProcess.ServiceController("WatcherService");
-                    if (sc != null)
+                    System.ServiceProcess.ServiceController controller = new System.ServiceProcess.ServiceController("WatcherService");
+                    if (controller != null)
                     {
-                        sc.Refresh();
-                        sc.Start();
+                        controller.Refresh();
+                        controller.Start();
                     }
                 }
                 catch
@@ -389,12 +385,12 @@ namespace RaldeVex
                 }
                 // The command passes the executable and then the item as "%L", the item's long
                 // path. OnLoad reads that path from the command line.
-                string IconPath = string.Format("\"{0}\" \"%L\"", path);
-                Window1.FileShellExtension.Register("Directory", "X Audio Converter", "Convert Folder", IconPath);
-                Window1.FileShellExtension.Register("Drive", "X Audio Converter", "Convert Drive Files", IconPath);
-                Window1.FileShellExtension.Register("wmafile", "X Audio Converter", "Convert File", IconPath);
-                Window1.FileShellExtension.Register("mp3file", "X Audio Converter", "Convert File", IconPath);
-                Window1.FileShellExtension.Register("oggfile", "X Audio Converter", "Convert File", IconPath);
+                string menuCommand = string.Format("\"{0}\" \"%L\"", path);
+                Window1.FileShellExtension.Register("Directory", "X Audio Converter", "Convert Folder", menuCommand);
+                Window1.FileShellExtension.Register("Drive", "X Audio Converter", "Convert Drive Files", menuCommand);
+                Window1.FileShellExtension.Register("wmafile", "X Audio Converter", "Convert File", menuCommand);
+                Window1.FileShellExtension.Register("mp3file", "X Audio Converter", "Convert File", menuCommand);
+                Window1.FileShellExtension.Register("oggfile", "X Audio Converter", "Convert File", menuCommand);
             }
             catch (Exception ex)
             {
@@ -412,8 +408,8 @@ namespace RaldeVex
             {
                 this.MasterGridScale.ScaleX = 1.0;
                 this.MasterGridScale.ScaleY = 1.0;
-                base.Top = (double)Converter.Properties.Settings.Default.WindowY;
-                base.Left = (double)Converter.Properties.Settings.Default.WindowX;
+                base.Top = Converter.Properties.Settings.Default.WindowY;
+                base.Left = Converter.Properties.Settings.Default.WindowX;
                 this.MasterGrid.Margin = new Thickness(0.0, 0.0, 0.0, 0.0);
                 this._scaled = false;
                 this.ScalerHasScaledWindow = false;
@@ -421,8 +417,8 @@ namespace RaldeVex
             }
             this.MasterGridScale.ScaleX = this._MasterGridScale;
             this.MasterGridScale.ScaleY = this._MasterGridScale;
-            base.Left = (double)Converter.Properties.Settings.Default.onscale_X;
-            base.Top = (double)Converter.Properties.Settings.Default.onscale_Y;
+            base.Left = Converter.Properties.Settings.Default.onscale_X;
+            base.Top = Converter.Properties.Settings.Default.onscale_Y;
             // Shifts the grid up by 0.5·H·(1−s) and pads the bottom by the same amount, where H is
             // the window height and s the scale. For example, H = 600 and s = 0.5 give 300 − 300 +
             // 150 = 150, so the top margin is −150 and the bottom margin 150.
@@ -439,8 +435,8 @@ namespace RaldeVex
                 {
                     this.MasterGridScale.ScaleX = 1.0;
                     this.MasterGridScale.ScaleY = 1.0;
-                    base.Top = (double)Converter.Properties.Settings.Default.WindowY;
-                    base.Left = (double)Converter.Properties.Settings.Default.WindowX;
+                    base.Top = Converter.Properties.Settings.Default.WindowY;
+                    base.Left = Converter.Properties.Settings.Default.WindowX;
                     this.MasterGrid.Margin = new Thickness(0.0, 0.0, 0.0, 0.0);
                     this._scaled = false;
                     this.ScalerHasScaledWindow = false;
@@ -478,8 +474,8 @@ namespace RaldeVex
             {
                 this.MasterGridScale.ScaleX = 1.0;
                 this.MasterGridScale.ScaleY = 1.0;
-                base.Top = (double)Converter.Properties.Settings.Default.WindowY;
-                base.Left = (double)Converter.Properties.Settings.Default.WindowX;
+                base.Top = Converter.Properties.Settings.Default.WindowY;
+                base.Left = Converter.Properties.Settings.Default.WindowX;
                 this.MasterGrid.Margin = new Thickness(0.0, 0.0, 0.0, 0.0);
                 this._scaled = false;
                 this._TimeRemainigToScale = this._TimeToScale;
@@ -577,31 +573,31 @@ namespace RaldeVex
                 }
                 // The first argument is the executable itself. It is dropped by the ".exe" check
                 // below.
-                string[] array = System.Environment.GetCommandLineArgs();
-                for (int i = 0; i < array.Length; i++)
+                string[] args = System.Environment.GetCommandLineArgs();
+                for (int i = 0; i < args.Length; i++)
                 {
-                    string tempItem = array[i];
+                    string arg = args[i];
                     // Arguments shorter than 4 characters are treated as drive roots. The last
                     // character is replaced by a backslash, so a three-character argument starting
                     // "D:" is tested as "D:\".
-                    if (tempItem.Length < 4)
+                    if (arg.Length < 4)
                     {
                         try
                         {
                             // Each argument is tried on its own, and a bad one is skipped without
                             // stopping the others.
-                            if (System.IO.Directory.Exists(tempItem.Substring(0, tempItem.Length - 1) + "\\"))
+                            if (System.IO.Directory.Exists(arg.Substring(0, arg.Length - 1) + "\\"))
                             {
-                                this.OnSelectFolder(tempItem.Substring(0, tempItem.Length - 1) + "\\", this._IncludeSubDirecWhenStart);
+                                this.OnSelectFolder(arg.Substring(0, arg.Length - 1) + "\\", this._IncludeSubDirecWhenStart);
                             }
                             else
                             {
-                                Encode_Item t = new Encode_Item(tempItem, false);
+                                Encode_Item encodeItem = new Encode_Item(arg, false);
                                 // Only the exact forms ".exe" and ".EXE" are filtered. Other
                                 // casings would be queued.
-                                if (t.FromFormat != ".exe" && t.FromFormat != ".EXE")
+                                if (encodeItem.FromFormat != ".exe" && encodeItem.FromFormat != ".EXE")
                                 {
-                                    this._EncoderItems.Add(t);
+                                    this._EncoderItems.Add(encodeItem);
                                 }
                             }
                         }
@@ -613,16 +609,16 @@ namespace RaldeVex
                     {
                         try
                         {
-                            if (System.IO.Directory.Exists(tempItem))
+                            if (System.IO.Directory.Exists(arg))
                             {
-                                this.OnSelectFolder(tempItem, this._IncludeSubDirecWhenStart);
+                                this.OnSelectFolder(arg, this._IncludeSubDirecWhenStart);
                             }
                             else
                             {
-                                Encode_Item t = new Encode_Item(tempItem, false);
-                                if (t.FromFormat != ".exe" && t.FromFormat != ".EXE")
+                                Encode_Item encodeItem = new Encode_Item(arg, false);
+                                if (encodeItem.FromFormat != ".exe" && encodeItem.FromFormat != ".EXE")
                                 {
-                                    this._EncoderItems.Add(t);
+                                    this._EncoderItems.Add(encodeItem);
                                 }
                             }
                         }
@@ -828,13 +824,13 @@ namespace RaldeVex
                 // Replacing an item changes SelectedItems, so the selection is copied first.
                 object[] selected = new object[this.Converting_Listbox.SelectedItems.Count];
                 this.Converting_Listbox.SelectedItems.CopyTo(selected, 0);
-                Encode_Item temp = selected[0] as Encode_Item;
-                if (temp != null)
+                Encode_Item first = selected[0] as Encode_Item;
+                if (first != null)
                 {
                     for (int i = 1; i < selected.Length; i++)
                     {
-                        Encode_Item temp2 = selected[i] as Encode_Item;
-                        this._EncoderItems.EncoderItems[this._EncoderItems.EncoderItems.IndexOf(temp2)] = temp;
+                        Encode_Item other = selected[i] as Encode_Item;
+                        this._EncoderItems.EncoderItems[this._EncoderItems.EncoderItems.IndexOf(other)] = first;
                     }
                 }
             }

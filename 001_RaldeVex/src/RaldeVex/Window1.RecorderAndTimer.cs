@@ -63,7 +63,7 @@ namespace RaldeVex
             {
                 // Opened lazily from the last recording's folder, name and format. If the file
                 // cannot be opened the handle stays 0 and nothing plays.
-                recHandle = Bass.BASS_StreamCreateFile(Path.Combine(recLastFolderName, recLastFileName + "." + recLastToFroamt), 0L, 0L, BASSFlag.BASS_DEFAULT);
+                recHandle = Bass.BASS_StreamCreateFile(Path.Combine(recLastFolderName, recLastFileName + "." + recLastToFormat), 0L, 0L, BASSFlag.BASS_DEFAULT);
             }
             if (recHandle != 0)
             {
@@ -104,7 +104,7 @@ namespace RaldeVex
             // The file name is the current date and time with spaces, slashes and colons turned
             // into underscores, so it is valid in a path. Its exact shape follows the current
             // culture's date format.
-            recLastFileName = DateTime.Now.ToString().Replace(" ", "_").Replace("/", "_").Replace(":", "_").ToString();
+            recLastFileName = DateTime.Now.ToString().Replace(" ", "_").Replace("/", "_").Replace(":", "_");
             // The previous recorder has ended; its process handle is released before the next.
             if (recorderprocess != null)
                 recorderprocess.Dispose();
@@ -116,19 +116,19 @@ namespace RaldeVex
             recorderprocess.StartInfo.UseShellExecute = false;
             recorderprocess.StartInfo.RedirectStandardInput = true;
             recLastFolderName = RecorderGrid_SaveTextBox.Text;
-            recLastToFroamt = RecorderGrid_FormatCombo.SelectedItem as string;
+            recLastToFormat = RecorderGrid_FormatCombo.SelectedItem as string;
             // Arguments are positional and space-separated: folder, format, stereo flag, bitrate,
             // device index, input index, volume (the slider's 0–100 as the input level 0–1, with a
             // dot), file name. Spaces in the folder and file name become a fixed token so each
             // field stays one argument. Keep this order in step with Recorder.exe.
-            recorderprocess.StartInfo.Arguments = recLastFolderName.Replace(" ", "&^*&^*#$^$^").ToString() + " " +//save Directory
-                                                     recLastToFroamt + " " +//Format 
+            recorderprocess.StartInfo.Arguments = recLastFolderName.Replace(" ", "&^*&^*#$^$^") + " " +//save Directory
+                                                     recLastToFormat + " " +//Format 
                                                      RecorderGrid_Stereo.IsChecked.Value.ToString() + " " +// Stereo
                                                      RecorderGrid_BitrateCombo.SelectedItem + " " +// Bitrate
                                                      RecorderGrid_DeviceCombo_.SelectedIndex + " " 
                                                     + RecorderGrid_InputCombo.SelectedIndex.ToString() + " " //Input Device
                                                     +(RecorderGrid_VolSlider.Value / 100).ToString(System.Globalization.CultureInfo.InvariantCulture) + " " //Vol of input
-                                                    + recLastFileName.Replace(" ", "&^*&^*#$^$^").ToString() //fileName
+                                                    + recLastFileName.Replace(" ", "&^*&^*#$^$^") //fileName
                                                     ;
             if (recorderprocess.Start())
             {
@@ -176,9 +176,9 @@ namespace RaldeVex
 
         private void RecorderGrid_FormatCombo_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
-            recLastToFroamt = RecorderGrid_FormatCombo.SelectedItem as string;
+            recLastToFormat = RecorderGrid_FormatCombo.SelectedItem as string;
             // WAV is written uncompressed, so a bitrate does not apply.
-            if (recLastToFroamt == "WAV")
+            if (recLastToFormat == "WAV")
             {
                 RecorderGrid_BitrateCombo.IsEnabled = false;
                 return;
@@ -344,13 +344,11 @@ namespace RaldeVex
                         recHandle = 0;
                         RecorderGrid_PlayButton.Content = "Play";
                         RecorderGrid_FilerecordedSilder.Value = 0;
-                        Encode_Item temp = new Encode_Item(Path.Combine(recLastFolderName, recLastFileName + "." + recLastToFroamt), false);
-                        _EncoderItems.EncoderItems.Add(temp);
+                        _EncoderItems.EncoderItems.Add(new Encode_Item(Path.Combine(recLastFolderName, recLastFileName + "." + recLastToFormat), false));
                     }
                     else
                     {
-                        Encode_Item temp = new Encode_Item(Path.Combine(recLastFolderName, recLastFileName + "." + recLastToFroamt), false);
-                        _EncoderItems.EncoderItems.Add(temp);
+                        _EncoderItems.EncoderItems.Add(new Encode_Item(Path.Combine(recLastFolderName, recLastFileName + "." + recLastToFormat), false));
                     }
                 }
                 catch (Exception ex)
@@ -364,8 +362,7 @@ namespace RaldeVex
         {
             get
             {
-                nint temp = new IntPtr(100);
-                return temp;
+                return new IntPtr(100);
             }
         }
 
@@ -450,8 +447,8 @@ namespace RaldeVex
             if (InIndexing)
             {
                 // Indexing is judged running only while a process named RefreshApp exists.
-                Process [] pro  = Process.GetProcessesByName("RefreshApp");
-                if (pro.Length > 0)
+                Process [] refreshProcesses  = Process.GetProcessesByName("RefreshApp");
+                if (refreshProcesses.Length > 0)
                 {
                     SettingRefreshButton.Content = "Stop";
                     if (PRO_Search_Grid_Inrefresh.Visibility == Visibility.Collapsed)
@@ -487,14 +484,14 @@ namespace RaldeVex
                             // Fraction of the stream already encoded, from 0 to 1. With a position
                             // of 2,500,000 and a length of 10,000,000 it is 0.25, shown as 25 and
                             // stored as the whole-number percent 25.
-                            double bla = (double)BassVideo.BASS_Video_GetPosition(EncodeStream) / BassVideo.BASS_Video_GetLength(EncodeStream);
+                            double encodedFraction = (double)BassVideo.BASS_Video_GetPosition(EncodeStream) / BassVideo.BASS_Video_GetLength(EncodeStream);
                             Encoding_ProgrossBar.Maximum = 100;
                             Encoding_ProgrossBar.Minimum = 0;
-                            Encoding_ProgrossBar.Value = bla * 100;
-                            item.Encoded = (int)(bla * 100);
+                            Encoding_ProgrossBar.Value = encodedFraction * 100;
+                            item.Encoded = (int)(encodedFraction * 100);
                             // The stream is stopped and freed only when the position has reached
                             // the full length.
-                            if (bla == 1)
+                            if (encodedFraction == 1)
                             {
                                 BassVideo.BASS_Video_Stop(EncodeStream);
                                 BassVideo.BASS_Video_StreamFree(EncodeStream);
@@ -507,12 +504,12 @@ namespace RaldeVex
                     }
                     else
                     {
-                        double bla = (double)Bass.BASS_ChannelGetPosition(EncodeStream, BASSMode.BASS_POS_BYTES) / Bass.BASS_ChannelGetLength(EncodeStream);
+                        double encodedFraction = (double)Bass.BASS_ChannelGetPosition(EncodeStream, BASSMode.BASS_POS_BYTES) / Bass.BASS_ChannelGetLength(EncodeStream);
                         Encoding_ProgrossBar.Maximum = 100;
                         Encoding_ProgrossBar.Minimum = 0;
-                        Encoding_ProgrossBar.Value = bla * 100;
-                        item.Encoded = (int)(bla * 100);
-                        if (bla == 1)
+                        Encoding_ProgrossBar.Value = encodedFraction * 100;
+                        item.Encoded = (int)(encodedFraction * 100);
+                        if (encodedFraction == 1)
                         {
                             Bass.BASS_ChannelStop(EncodeStream);
                             Bass.BASS_StreamFree(EncodeStream);
@@ -522,11 +519,11 @@ namespace RaldeVex
                 else
                 {
                     // Byte position over byte length; the same 0–1 fraction as above.
-                    double bla = (double) Bass.BASS_ChannelGetPosition(EncodeStream) / Bass.BASS_ChannelGetLength(EncodeStream);
+                    double encodedFraction = (double) Bass.BASS_ChannelGetPosition(EncodeStream) / Bass.BASS_ChannelGetLength(EncodeStream);
                     Encoding_ProgrossBar.Maximum = 100;
                     Encoding_ProgrossBar.Minimum = 0;
-                    Encoding_ProgrossBar.Value = bla * 100;
-                    item.Encoded = (int)(bla * 100);
+                    Encoding_ProgrossBar.Value = encodedFraction * 100;
+                    item.Encoded = (int)(encodedFraction * 100);
                 }
             }
             if (handle != 0)
@@ -549,7 +546,7 @@ namespace RaldeVex
         public void SearchForFile(string value)
         {
             // The index is one path per line in the common application-data folder.
-            string AppDataPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData) + "\\X Audio Converter\\XAC_Files.txt";
+            string listFile = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData) + "\\X Audio Converter\\XAC_Files.txt";
             try
             {
                 FileFinded = 0;
@@ -557,7 +554,7 @@ namespace RaldeVex
                 // An empty search only clears the previous results.
                 if (value != "")
                 {
-                    foreach (string path in File.ReadAllLines(AppDataPath))
+                    foreach (string path in File.ReadAllLines(listFile))
                     {
                         // The search text is used as a regular expression, so characters such as
                         // '.' or '(' keep their pattern meaning. An invalid pattern throws and
@@ -743,42 +740,42 @@ namespace RaldeVex
          return false;
         }
 
-        public static TAG_INFO GetTag(Tag togettag , string path)
+        public static TAG_INFO GetTag(Tag tag , string path)
         {
-            TAG_INFO xReturn = new TAG_INFO();
+            TAG_INFO tagInfo = new TAG_INFO();
             // A supplied Tag wins. Otherwise the tags are read from the file, and a read failure
             // or empty path returns an empty TAG_INFO.
-            if ( togettag != null)
+            if ( tag != null)
             {
-                xReturn .album = togettag .Album ;
-                xReturn .albumartist = togettag .Albumartist ;
-                xReturn .artist = togettag .Artist ;
-                xReturn .bitrate = togettag .Bitrate ;
-                xReturn .bpm = togettag .Bpm ;
-                xReturn .channelinfo = togettag .Channelinfo ;
-                xReturn .comment = togettag .Comment ;
-                xReturn .composer = togettag .Composer ;
-                xReturn .copyright = togettag .Copyright ;
-                xReturn .duration = togettag .Duration ;
-                xReturn .encodedby = togettag .Encodedby ;
-                xReturn .filename = togettag .Filename ;
-                xReturn .genre = togettag .Genre ;
-                xReturn .title = togettag .Title;
-                xReturn .track = togettag .Track ;
-                xReturn .year = togettag .Year ;
+                tagInfo .album = tag .Album ;
+                tagInfo .albumartist = tag .Albumartist ;
+                tagInfo .artist = tag .Artist ;
+                tagInfo .bitrate = tag .Bitrate ;
+                tagInfo .bpm = tag .Bpm ;
+                tagInfo .channelinfo = tag .Channelinfo ;
+                tagInfo .comment = tag .Comment ;
+                tagInfo .composer = tag .Composer ;
+                tagInfo .copyright = tag .Copyright ;
+                tagInfo .duration = tag .Duration ;
+                tagInfo .encodedby = tag .Encodedby ;
+                tagInfo .filename = tag .Filename ;
+                tagInfo .genre = tag .Genre ;
+                tagInfo .title = tag .Title;
+                tagInfo .track = tag .Track ;
+                tagInfo .year = tag .Year ;
 
             }
             else if (path != "")
             {
                 try
                 {
-                    xReturn = new TAG_INFO(path);
+                    tagInfo = new TAG_INFO(path);
                 }
                 catch (Exception)
                 {
                 }
             }
-            return xReturn;
+            return tagInfo;
         }
 
         public static void MSGShow(string p)

@@ -127,7 +127,7 @@ namespace RaldeVex
 		private double _timeToScale = 3000;
 		private string searchoption = "*";
 		private System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-		private string recLastToFroamt = "MP3";
+		private string recLastToFormat = "MP3";
  
 		public Window1()
 		{
