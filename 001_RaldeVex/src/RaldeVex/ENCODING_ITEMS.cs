@@ -68,7 +68,7 @@ namespace RaldeVex {
         /// <summary>
         /// Decides one job's visibility for the current search filter.
         /// </summary>
-        private bool FilterRecipe(object obj) {
+        private bool FilterItem(object obj) {
             var data = obj as Encode_Item;
 
             // Objects that are not Encode_Item are left visible.
@@ -99,7 +99,7 @@ namespace RaldeVex {
                 // Escaping makes the text match literally, ignoring case, so "a.b" matches "A.B"
                 // but not "axb". Null or empty text clears the filter.
                 searchRegex = string.IsNullOrEmpty(value) ? null : new Regex(Regex.Escape(value), RegexOptions.IgnoreCase | RegexOptions.Compiled);
-                // The regex must be assigned before refreshing, because FilterRecipe reads it.
+                // The regex must be assigned before refreshing, because FilterItem reads it.
                 RefreshCollection();
                 OnPropertyChanged("SearchFilter");
                 // Raised as well because this value is derived from searchRegex.
@@ -115,10 +115,10 @@ namespace RaldeVex {
 
             // Hidden jobs are flagged rather than removed, so the collection keeps every job.
             foreach (var itm in EncoderItems) {
-                itm.IsVisible = FilterRecipe(itm);
+                itm.IsVisible = FilterItem(itm);
             }
 
-            // Make sure the 'selected' recipe is still visible, otherwise select first visible as current.
+            // Make sure the selected item is still visible, otherwise select first visible as current.
             if (SelectedItem == null || !SelectedItem.IsVisible) {
                 // Null when no job matches the filter.
                 SelectedItem = EncoderItems.FirstOrDefault(x => x.IsVisible);

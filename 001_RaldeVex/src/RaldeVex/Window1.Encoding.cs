@@ -37,11 +37,11 @@ namespace RaldeVex {
             // Declared outside the loop, so the free after each item's blocks can reach the last
             // trimmed-file handle.
             int part = 0;
-            foreach(Encode_Item item1 in ConvertingItems) {
+            foreach(Encode_Item convertingItem in ConvertingItems) {
                 // The blocks below read and write the field item, not the loop variable. The field
                 // points at the entry being converted for the whole pass and keeps pointing at the
                 // last entry after the loop.
-                item = item1;
+                item = convertingItem;
                 if(item.Checked) {
                     // This stays false until all selected formats of the current item have run. It
                     // is set to true after the last block.
@@ -89,7 +89,7 @@ namespace RaldeVex {
                                                                     BASSFlag.BASS_DEFAULT);
                             }
                         }
-                        else if(item1.IsVideo)
+                        else if(convertingItem.IsVideo)
                         {
                             EncodeStream = BassVideo.BASS_Video_EncodeAudio(item.Path, BASSFlag.BASS_STREAM_DECODE, null, null,
                                                                            IntPtr.Zero);
@@ -248,7 +248,7 @@ namespace RaldeVex {
                                                                     BASSFlag.BASS_DEFAULT);
                             }
                         }
-                        else if(item1.IsVideo)
+                        else if(convertingItem.IsVideo)
                         {
                             EncodeStream = BassVideo.BASS_Video_EncodeAudio(item.Path, BASSFlag.BASS_STREAM_DECODE, null, null,
                                                                            IntPtr.Zero);
@@ -340,7 +340,7 @@ namespace RaldeVex {
                                                                     BASSFlag.BASS_DEFAULT);
                             }
                         }
-                        else if(item1.IsVideo)
+                        else if(convertingItem.IsVideo)
                         {
                             EncodeStream = BassVideo.BASS_Video_EncodeAudio(item.Path, BASSFlag.BASS_STREAM_DECODE, null, null,
                                                                            IntPtr.Zero);
@@ -425,7 +425,7 @@ namespace RaldeVex {
                                                                     BASSFlag.BASS_DEFAULT);
                             }
                         }
-                        else if(item1.IsVideo)
+                        else if(convertingItem.IsVideo)
                         {
                             EncodeStream = BassVideo.BASS_Video_EncodeAudio(item.Path, BASSFlag.BASS_STREAM_DECODE, null, null,
                                                                            IntPtr.Zero);
@@ -511,7 +511,7 @@ namespace RaldeVex {
                                                                     BASSFlag.BASS_DEFAULT);
                             }
                         }
-                        else if(item1.IsVideo)
+                        else if(convertingItem.IsVideo)
                         {
                             EncodeStream = BassVideo.BASS_Video_EncodeAudio(item.Path, BASSFlag.BASS_STREAM_DECODE, null, null,
                                                                            IntPtr.Zero);
@@ -592,7 +592,7 @@ namespace RaldeVex {
                                                                     BASSFlag.BASS_DEFAULT);
                             }
                         }
-                        else if(item1.IsVideo)
+                        else if(convertingItem.IsVideo)
                         {
                             EncodeStream = BassVideo.BASS_Video_EncodeAudio(item.Path, BASSFlag.BASS_STREAM_DECODE, null, null,
                                                                            IntPtr.Zero);
@@ -679,7 +679,7 @@ namespace RaldeVex {
                                                                     BASSFlag.BASS_DEFAULT);
                             }
                         }
-                        else if(item1.IsVideo)
+                        else if(convertingItem.IsVideo)
                         {
                             EncodeStream = BassVideo.BASS_Video_EncodeAudio(item.Path, BASSFlag.BASS_STREAM_DECODE, null, null,
                                                                            IntPtr.Zero);
@@ -761,7 +761,7 @@ namespace RaldeVex {
                                                                     BASSFlag.BASS_DEFAULT);
                             }
                         }
-                        else if(item1.IsVideo)
+                        else if(convertingItem.IsVideo)
                         {
                             EncodeStream = BassVideo.BASS_Video_EncodeAudio(item.Path, BASSFlag.BASS_STREAM_DECODE, null, null,
                                                                            IntPtr.Zero);
@@ -855,7 +855,7 @@ namespace RaldeVex {
                                                                     BASSFlag.BASS_DEFAULT);
                             }
                         }
-                        else if(item1.IsVideo)
+                        else if(convertingItem.IsVideo)
                         {
                             EncodeStream = BassVideo.BASS_Video_EncodeAudio(item.Path, BASSFlag.BASS_STREAM_DECODE, null, null,
                                                                            IntPtr.Zero);
@@ -922,7 +922,7 @@ namespace RaldeVex {
                                                                     BASSFlag.BASS_DEFAULT);
                             }
                         }
-                        else if(item1.IsVideo)
+                        else if(convertingItem.IsVideo)
                         {
                             EncodeStream = BassVideo.BASS_Video_EncodeAudio(item.Path, BASSFlag.BASS_STREAM_DECODE, null, null,
                                                                            IntPtr.Zero);
@@ -1013,7 +1013,7 @@ namespace RaldeVex {
                                                                     BASSFlag.BASS_DEFAULT);
                             }
                         }
-                        else if(item1.IsVideo)
+                        else if(convertingItem.IsVideo)
                         {
                             EncodeStream = BassVideo.BASS_Video_EncodeAudio(item.Path, BASSFlag.BASS_STREAM_DECODE, null, null,
                                                                            IntPtr.Zero);

@@ -47,17 +47,17 @@ namespace RaldeVex
                 // The worker blocks in WaitForExit until the external indexer ends, so it runs off
                 // the UI thread. As a background thread it does not keep the process alive on
                 // exit.
-                this._indexthraed = new System.Threading.Thread(new System.Threading.ThreadStart(this.OnRefreshIndexThreaded));
-                this._indexthraed.IsBackground = true;
-                this._indexthraed.Priority = System.Threading.ThreadPriority.Highest;
-                this._indexthraed.Start();
+                this._indexThread = new System.Threading.Thread(new System.Threading.ThreadStart(this.OnRefreshIndexThreaded));
+                this._indexThread.IsBackground = true;
+                this._indexThread.Priority = System.Threading.ThreadPriority.Highest;
+                this._indexThread.Start();
                 return;
             }
             try
             {
                 // Aborting the worker does not end the external indexer, so the process is killed
                 // separately. Its failure is ignored because the process may already have exited.
-                this._indexthraed.Abort();
+                this._indexThread.Abort();
                 try
                 {
                     this.RefreshProcess.Kill();

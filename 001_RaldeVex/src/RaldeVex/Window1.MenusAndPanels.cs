@@ -88,7 +88,7 @@ namespace RaldeVex
                             _zoomStart = _zoomEnd - _WF.Position2Frames(_zoomDistance) + 1;
                             if (_zoomStart < 0) _zoomStart = 0;
                             _zoomStartBytes = _WF.Frame2Bytes(_zoomStart);
-                            len = (long)_WF.Frame2Bytes(_zoomEnd) - _zoomStartBytes;
+                            len = _WF.Frame2Bytes(_zoomEnd) - _zoomStartBytes;
                         }
                         // The waveform behind the marker must be redrawn for the moved window
                         // before the marker is positioned on it.
@@ -97,11 +97,11 @@ namespace RaldeVex
                     // The marker is positioned relative to the window start, not the start of the
                     // track.
                     pos = pos - _zoomStartBytes;
-                    samPerpix = (double)(len) / (double)(500);
+                    samPerpix = (double)len / 500;
                 }
                 else
                 {
-                    samPerpix = (double)(len) / (double)(500);
+                    samPerpix = (double)len / 500;
                 }
                 redP = new System.Drawing.Pen(System.Drawing.Color.Red);
                 wimage = new System.Drawing.Bitmap(500, 50);
@@ -540,7 +540,7 @@ namespace RaldeVex
         /// Menu order: item settings, start/stop, then the two delete actions, with separators
         /// between the groups. A failure is reported and the list is left without a context menu.
         /// </summary>
-        private void CreateConverterListBoxCuntextMenu()
+        private void CreateConverterListBoxContextMenu()
         {
 
             try
@@ -579,9 +579,9 @@ namespace RaldeVex
 
 
             }
-            catch (Exception wz)
+            catch (Exception ex)
             {
-                MSGShow("Can Not Create Notify ICon : " + wz.Message);
+                MSGShow("Can Not Create Notify ICon : " + ex.Message);
             }
 
         }

@@ -766,7 +766,7 @@ namespace RaldeVex
                     i_item.Tag = new Tag();
                     i_item.Path = Directory.GetFiles(item.info.DriveLetter.ToString() + ":\\")[i];
 
-                    i_item.Drive_number = (int)item.DeviceNumber;
+                    i_item.Drive_number = item.DeviceNumber;
                     i_item.Track_number = i;
 
                     i_item.ToPath = Converter.Properties.Settings.Default.SaveFolder;
@@ -891,8 +891,7 @@ namespace RaldeVex
        
             if (SubDirec)
             {
-                DirectoryInfo[] folders = new DirectoryInfo[10];
-                folders = FolderInfo.GetDirectories("*", System.IO.SearchOption.TopDirectoryOnly);
+                DirectoryInfo[] folders = FolderInfo.GetDirectories("*", System.IO.SearchOption.TopDirectoryOnly);
 
                 for (int i = 0; i < folders.Length; i++)
                 {

@@ -59,7 +59,7 @@ namespace RaldeVex
 		private bool _includeSubDirecWhenStart;
 		private bool _overWrite;
 		private bool InIndexing;
-		private Thread _indexthraed;
+		private Thread _indexThread;
 		private bool _deleteInputFiles;
 		private bool _scaled;
 		private int bass_ape_plugin;
@@ -305,7 +305,7 @@ namespace RaldeVex
 			   // Saves settings once the device list has been read, even when nothing changed.
 			   Settings.Default.Save();
 			 
-			   CreateConverterListBoxCuntextMenu();
+			   CreateConverterListBoxContextMenu();
 			}catch(Exception ex){
 			MSGShow("Can not Get list of Device : "+ ex.Message);
 			}
