@@ -23,12 +23,12 @@ namespace Converter
         /// </summary>
         public Time_Format(double Total_secends)
         {
-            int a = (int)Total_secends;
-            int secends = a % 60;
-            a /= 60;
-            int minuts = a % 60;
-            a /= 60;
-            int hours = a;
+            int remaining = (int)Total_secends;
+            int secends = remaining % 60;
+            remaining /= 60;
+            int minuts = remaining % 60;
+            remaining /= 60;
+            int hours = remaining;
 
             this.hours = hours;
             this.minuts = minuts;
