@@ -436,8 +436,7 @@ namespace RaldeVex
                 if (this.provider != null)
                 {
                     // This cast throws if the provider's instance is not an ENCODING_ITEMS.
-                    ENCODING_ITEMS data = (ENCODING_ITEMS)this.provider.ObjectInstance;
-                    return data;
+                    return (ENCODING_ITEMS)this.provider.ObjectInstance;
                 }
                 return null;
             }

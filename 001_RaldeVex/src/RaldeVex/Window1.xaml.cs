@@ -164,7 +164,7 @@ namespace RaldeVex
 			CreateRegestryForStrat();
 			
 			// Failures from the registry command are swallowed so startup continues without it.
-			try{string[] p = new string[1];p[0] = "-register";ProcessRegistryCommand(p);}catch(Exception){}
+			try{ProcessRegistryCommand(new[] { "-register" });}catch(Exception){}
 			
 						 
 			try{
@@ -279,7 +279,7 @@ namespace RaldeVex
 			RecorderGrid_InputCombo.SelectionChanged+=new System.Windows.Controls.SelectionChangedEventHandler(RecorderGrid_InputCombo_SelectionChanged);
 			
 			MixAdd.MouseDown+=new System.Windows.Input.MouseButtonEventHandler(MixAdd_MouseDown);
-			MixListBox.Drop+=new System.Windows.DragEventHandler(MixListBox_DragEnter);
+			MixListBox.Drop+=new System.Windows.DragEventHandler(MixListBox_Drop);
 			
 			}catch(Exception ex){
 			MSGShow("Can not init Events : "+ ex.Message);
@@ -372,10 +372,9 @@ namespace RaldeVex
 
 		}
 		/// <summary>
-		/// This handler is attached to Drop, not DragEnter. Drops that are not files give null and
-		/// are ignored.
+		/// Drops that are not files give null and are ignored.
 		/// </summary>
-		private void MixListBox_DragEnter(object sender, System.Windows.DragEventArgs e)
+		private void MixListBox_Drop(object sender, System.Windows.DragEventArgs e)
 		{
             
 			string[] p =(string[])e.Data.GetData(System.Windows.Forms.DataFormats.FileDrop);
